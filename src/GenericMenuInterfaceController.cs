@@ -10,6 +10,7 @@ public class GenericMenuInterfaceController : Singleton<GenericMenuInterfaceCont
 	private const string prefabFolder = "Interfaces/3D/";
 	protected IAssetLoader assetLoader;
 	protected IInput inputManager;
+	protected IMenuController menuController;
 	
 	protected GenericMenuInterfaceView correspondingView;
 	protected string interfaceName;
@@ -18,15 +19,35 @@ public class GenericMenuInterfaceController : Singleton<GenericMenuInterfaceCont
 	public virtual void Start () 
 	{
 		assetLoader = Singleton <GameManager>.Instance.GetAssetLoader();
+		menuController = Singleton<GameManager>.Instance.GetMenuManager();
 		
 		//set interface name when interface is created
 		interfaceName = tag;
+	}
+
+	// Called by the view when it is added (controllers add their view in Start).
+	public void SetCorrespondingView (GenericMenuInterfaceView view)
+	{
+		correspondingView = view;
+	}
+
+	public void LoadNewScene (string sceneName, bool showLoading, LoadingDirection direction)
+	{
+		assetLoader.LoadNewScene(sceneName, showLoading, direction);
+	}
+
+	public void LoadPopup (string popupName, GameObject parent)
+	{
+		assetLoader.LoadPopup(popupName, parent);
 	}
 	
 	public virtual void EnableViewInterface (Object parent)
 	{
 		correspondingView.EnableGenericInterfaceView();
 		NavigationBarScript barScript = Singleton<MenuController>.Instance.navigationBar.GetComponent<NavigationBarScript>();
+		// The tag is the TextIds name of the screen's title; a tag that names no text leaves the title.
+		TextIds interfaceName;
+		if (!System.Enum.TryParse(this.interfaceName, out interfaceName)) return;
 		barScript.ChangeInterfaceName(interfaceName);
 	}
 }

@@ -80,6 +80,12 @@ public class OutOfTimePopup : GenericPopup
                 Singleton<GameManager>.Instance.GetGameStatus().BuyWithCoins(30);
                 Resume();
             }
+            else
+            {
+                // "SHOP": the shop popup takes this one's place; its close button brings it back.
+                loader.LoadPopup(PopupNames.Shop_Popup.ToString(), null);
+                DestroyPopup();
+            }
         }
 
     }

@@ -1,6 +1,6 @@
 using UnityEngine; 
 
-public class SelectLevelView : GenericMenuInterfaceView
+public partial class SelectLevelView : GenericMenuInterfaceView
 {
 	private Camera activeCamera;
 
@@ -15,11 +15,7 @@ public class SelectLevelView : GenericMenuInterfaceView
 
     private SelectLevelController selectLevelController;
 
-    public override void Start() 
-    {
-		base.Start();
-        selectLevelController = gameObject.GetComponent<SelectLevelController>();
-	}
+    // Start is in SelectLevelView.cs.
 	
     //Executed when all assets was loaded
 	public override void AllWasLoaded(string currentInterface)

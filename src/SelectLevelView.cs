@@ -4,7 +4,7 @@ using UnityEngine;
 /// Forwards touch events to the select-level controller only while the view's cached component is
 /// enabled, so input is dropped during tweens and transitions.
 /// </summary>
-public class SelectLevelView : GenericMenuInterfaceView {
+public partial class SelectLevelView : GenericMenuInterfaceView {
 private GameObject cameraRef;
 private SelectLevelController controllerRef;
 
@@ -14,6 +14,7 @@ private SelectLevelController controllerRef;
 		base.Start();
 		cameraRef = GameObject.Find("Background");
 		controllerRef = Singleton <SelectLevelController >.Instance;
+        selectLevelController = gameObject.GetComponent<SelectLevelController>();
 		
 	}
 	

@@ -1,0 +1,8 @@
+// The vehicle forms; the value is the vehicle index.
+public enum CarTransforms
+{
+	Truck,
+	Gun,
+	Drill,
+	Helicopter
+}

@@ -1,0 +1,7 @@
+// Objects the car can collect in a level.
+public enum Colectables
+{
+	Coin,
+	Artefact,
+	TimeBonus
+}

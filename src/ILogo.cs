@@ -1,0 +1,10 @@
+using System;
+
+public interface ILogo
+{
+	event Action onLogoAnimationComplete;
+
+	void ShowLogo ();
+
+	void DestroyLogo ();
+}

@@ -1,0 +1,10 @@
+using System;
+
+public interface IVideo
+{
+	event Action onVideoComplete;
+
+	void ShowVideo ();
+
+	void DestroyVideo ();
+}

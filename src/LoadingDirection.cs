@@ -1,0 +1,6 @@
+// The possible loading directions of a new scene.
+public enum LoadingDirection
+{
+	Default,
+	TopToBottom
+}

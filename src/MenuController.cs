@@ -1,0 +1,55 @@
+using UnityEngine;
+using System.Collections;
+
+/// <summary>
+/// Runs the menu scene: opens one menu interface at a time (the one GameManager asks for first)
+/// and holds the objects the menus share. Needs an Animator for the intro triggers.
+/// </summary>
+public class MenuController : Singleton<MenuController>, IMenuController
+{
+	private const string menuFolder = "MenuInterfaces/";
+
+	public GameObject navigationBar;
+	public MenuCarTransformManager menuCarTransformManager;
+	public TruckUpgradesCheck truckUpgradesCheck;
+
+	// The Upgrades2 screen's menu panel; null while that screen is not open.
+	public GameObject upgradesMenu
+	{
+		get { return GameObject.Find("Upgrades2_Menu(Clone)"); }
+	}
+
+	void Start()
+	{
+		Singleton<GameManager>.Instance.SetMenuManager(this);
+		LoadMenu(Singleton<GameManager>.Instance.GetInterfaceToLoad(), null, 0f);
+	}
+
+	public void LoadMenu(MenuInterfaces menu, GameObject oldInterface, float delay)
+	{
+		StartCoroutine(LoadMenuCorutine(menu, oldInterface, delay));
+	}
+
+	IEnumerator LoadMenuCorutine(MenuInterfaces menu, GameObject oldInterface, float delay)
+	{
+		// The old interface has the delay to play its way out.
+		if (delay > 0)
+		{
+			yield return new WaitForSeconds(delay);
+		}
+		if (oldInterface)
+		{
+			Destroy(oldInterface);
+		}
+		GameObject newInterface = Instantiate(Resources.Load(menuFolder + menu)) as GameObject;
+		// Its controller starts and adds the view, then the view starts.
+		yield return null;
+		yield return null;
+		newInterface.GetComponent<GenericMenuInterfaceController>().EnableViewInterface(gameObject);
+	}
+
+	public void StartAnimation(AnimTriggers trigger)
+	{
+		GetComponent<Animator>().SetTrigger(trigger.ToString());
+	}
+}

@@ -1,0 +1,5 @@
+// Tween kinds ITweenAnimation.MakeTween can make.
+public enum MoveTween
+{
+	RotateBy
+}

@@ -1,0 +1,8 @@
+// Scenes loaded by name.
+public enum SceneNames
+{
+	Garage_Small,
+	IntroCinematic,
+	Level1,
+	TitleScreen
+}
