@@ -44,6 +44,8 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
+			// everything goes as in an unload (OnDisable/OnDestroy), so no handler of a gone object stays attached
+			foreach (GameObject g in objects.ToArray()) if (!g.dead && g.transform.parent == null) DestroyNow(g);
 			foreach (GameObject g in objects) { g.dead = true; foreach (Component c in g.components) c.dead = true; }
 			objects.Clear(); behaviours.Clear(); animators.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear();
 			pendingLoad = null; loadedScene = null; pointed = null; quit = false; frameCount = 0; buildDepth = assetDepth = 0;
