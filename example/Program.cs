@@ -37,6 +37,9 @@ public static class Program
 		gameManager.titleScreenScene = SceneNames.Garage_Small;
 		gameManager.menuToLoad = MenuInterfaces.TitleScreen;
 		gameManager.logo = Resources.Load ("Logo") as GameObject;
+		// its sounds, blank clips named after SoundNames
+		AllSounds sounds = gameManager.gameObject.AddComponent<AllSounds> ();
+		sounds.clips = Array.ConvertAll ((SoundNames[])Enum.GetValues (typeof(SoundNames)), name => new AudioClip (name.ToString (), 10f));
 	}
 
 	public static void Command (string line, TextWriter output)

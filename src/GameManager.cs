@@ -544,8 +544,7 @@ public class GameManager : Singleton<GameManager>
 			gameStatus.savedProperties.language = (int)LanguageDetection.GetDeviceLanguage ();
 			GA.API.Design.NewEvent("LanguageDetected:"+(SuportedLanguages)gameStatus.savedProperties.language);
 		}
-		// EN is always applied here, whatever language was detected or saved above.
-		textManager.SetCurrentLanguage (SuportedLanguages.EN);
+		textManager.SetCurrentLanguage ((SuportedLanguages)gameStatus.savedProperties.language);
 		
 	}
 	

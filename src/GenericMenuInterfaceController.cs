@@ -45,9 +45,12 @@ public class GenericMenuInterfaceController : Singleton<GenericMenuInterfaceCont
 	{
 		correspondingView.EnableGenericInterfaceView();
 		NavigationBarScript barScript = Singleton<MenuController>.Instance.navigationBar.GetComponent<NavigationBarScript>();
-		// The tag is the TextIds name of the screen's title; a tag that names no text leaves the title.
+		// The tag is the TextIds name of the screen's title; a tag that names no text leaves the
+		// title and only refreshes the bar (coins may have changed, e.g. the daily reward).
 		TextIds interfaceName;
-		if (!System.Enum.TryParse(this.interfaceName, out interfaceName)) return;
-		barScript.ChangeInterfaceName(interfaceName);
+		if (System.Enum.TryParse(this.interfaceName, out interfaceName))
+			barScript.ChangeInterfaceName(interfaceName);
+		else
+			barScript.UpdateInterface();
 	}
 }

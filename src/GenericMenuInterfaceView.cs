@@ -23,8 +23,13 @@ public class GenericMenuInterfaceView : GenericInterfaceView
 		}
 	}
 
+	// A view without a controller (the preloader's) enables itself as a plain view does.
 	protected override void ViewStarted()
 	{
+		if (!GetComponent<GenericMenuInterfaceController>())
+		{
+			EnableGenericInterfaceView();
+		}
 	}
 
 	// 3D button hooks; a view subscribes them itself where it needs them.

@@ -41,21 +41,23 @@ public class InputManager : MonoBehaviour, IInput
 
 	private void ReadPointer (Vector2 position, bool down, bool held, bool up)
 	{
+		// The camera set by the scene, else the GUI camera of the current scene.
+		Camera rayCamera = inputCamera != null ? inputCamera : CameraManagerGlobal.guiCamera;
+		RaycastHit hit;
+		GameObject button = null;
+		if (rayCamera != null && Physics.Raycast (rayCamera.ScreenPointToRay (position), out hit, float.PositiveInfinity, ~0))
+			button = hit.collider.gameObject;
+		// A press reaches the buttons before the screen, so what it starts (a slide) sees its touch.
+		if (button != null && down)
+			TriggerButtonDownEvent (button);
+		if (button != null && held)
+			TriggerButtonPressedEvent (button);
 		if (held)
 			TriggerScreenTouchEvent (position);
 		if (up)
 			TriggerScreenTouchEndedEvent (position);
-
-		// The camera set by the scene, else the GUI camera of the current scene.
-		Camera rayCamera = inputCamera != null ? inputCamera : CameraManagerGlobal.guiCamera;
-		RaycastHit hit;
-		if (rayCamera == null || !Physics.Raycast (rayCamera.ScreenPointToRay (position), out hit, float.PositiveInfinity, ~0))
+		if (button == null)
 			return;
-		GameObject button = hit.collider.gameObject;
-		if (down)
-			TriggerButtonDownEvent (button);
-		if (held)
-			TriggerButtonPressedEvent (button);
 		if (up)
 			TriggerButtonUpEvent (button);
 		TriggerButtonHoverEvent (button);

@@ -40,6 +40,8 @@ public class LevelController : Singleton<LevelController>
 		gameStatus = Singleton<GameManager>.Instance.GetGameStatus();
 		assetsLoader = Singleton<GameManager>.Instance.GetAssetLoader();
 		gameStatus.gameDone = false;
+		// Each play counts towards the rate popup (level select offers it at 5 and 25).
+		gameStatus.savedProperties.currentNumber++;
 		// Restart reloads this scene by name (Level1 too).
 		GameStatus.currentLevel = Application.loadedLevelName;
 		CurrentLevelProperties level = gameStatus.GetCurretnLevelProperties();
@@ -180,10 +182,15 @@ public class LevelController : Singleton<LevelController>
 	{
 		if (gameStatus.gameDone)
 		{
+			// Its Restart replays this level.
+			gameStatus.SetCurrentLevel(oldLevelProperties.currentPack, oldLevelProperties.currentWorld, oldLevelProperties.currentLevel);
 			assetsLoader.LoadPopup(PopupNames.GameCompleted_Popup.ToString(), inGameInterfaceGo);
 			return;
 		}
 		CurrentLevelProperties level = gameStatus.GetCurretnLevelProperties();
+		// A world's last level done while the pack's other world is open: the next playable level.
+		if (level.currentLevel >= gameStatus.GetWorld(level.currentPack, level.currentWorld).levels.Count)
+			level = gameStatus.DetermineLastPlayableLevel();
 		GameStatus.currentLevel = "Pack" + level.currentPack + "_World" + level.currentWorld + "_Level" + level.currentLevel;
 		assetsLoader.LoadNewScene(GameStatus.currentLevel, true, LoadingDirection.Default);
 	}

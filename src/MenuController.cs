@@ -45,7 +45,13 @@ public class MenuController : Singleton<MenuController>, IMenuController
 		// Its controller starts and adds the view, then the view starts.
 		yield return null;
 		yield return null;
-		newInterface.GetComponent<GenericMenuInterfaceController>().EnableViewInterface(gameObject);
+		GenericMenuInterfaceController controller = newInterface.GetComponent<GenericMenuInterfaceController>();
+		// Level select's EnableViewInterface is the way back from its story and rate popups (it drops
+		// them): opening it only wakes its view, which enables itself once the platform is in.
+		if (controller is SelectLevelController)
+			newInterface.GetComponent<GenericMenuInterfaceView>().EnableGenericInterfaceView();
+		else
+			controller.EnableViewInterface(gameObject);
 	}
 
 	public void StartAnimation(AnimTriggers trigger)

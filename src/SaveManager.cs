@@ -79,8 +79,8 @@ public class SaveManager : ISave<SavedProperties>
 				new int[] { 400 + extra, 450 + extra, 500 + extra }
 			};
 		}
-		//skin 0 is owned, skin 1 is free for the skins tutorial
-		newGame.carSkins = new int[] { 0, -1, 150, 200, 300, 500 };
+		//skins 0 and 1 are owned (skin 1 is the skins tutorial's free one); skins take no -1
+		newGame.carSkins = new int[] { 0, 0, 150, 200, 300, 500 };
 		return newGame;
 	}
 }

@@ -10,7 +10,7 @@ public class SavedProperties
 	public bool[] showStory;
 	//[car][upgrade][colour]: 0 = owned, -1 = free, else the price in coins
 	public int[][][] carUpgrades;
-	//[skin]: 0 = owned, -1 = free, else the price in coins
+	//[skin]: 0 = owned, else the price in coins
 	public int[] carSkins;
 	public int currentSkin;
 	public int coinsGlobal;

@@ -162,6 +162,7 @@ public class ShopController : GenericMenuInterfaceController
         Unibiller.onPurchaseCompleteEvent -= onPurchased;
         VungleAdAgent.OnAdEnded -= this.OnAdEnded;
         VungleAdAgent.OnAdViewed -= this.OnAdViewed;
+        FbEvents.onPageIsLiked -= IsPageLiked;
 
     }
 
@@ -499,6 +500,7 @@ public class ShopController : GenericMenuInterfaceController
 		{
 			Debug.Log("fblike");
 			GA.API.Design.NewEvent("FbLike:Started");
+			FbEvents.onPageIsLiked -= IsPageLiked;
 			FbEvents.onPageIsLiked += IsPageLiked;
 			
 			FbFunctionsRef.OpenPageToLike("YOUR_FACEBOOK_PAGE_ID");

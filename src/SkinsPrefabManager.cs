@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The skins panel (MenuInterfaces/Skins). skinButtons[i] is named "Skin_<i>" and priceTexts[i]
-/// shows its price (empty when owned, the free text at -1); select sits on the button of the skin on the car.
+/// shows its price (empty when owned); select sits on the button of the skin on the car.
 /// </summary>
 public class SkinsPrefabManager : MonoBehaviour
 {
@@ -23,10 +23,6 @@ public class SkinsPrefabManager : MonoBehaviour
 			if (availableSkins[i] == 0)
 			{
 				priceTexts[i].text = string.Empty;
-			}
-			else if (availableSkins[i] == -1)
-			{
-				priceTexts[i].text = Singleton<GameManager>.Instance.GetTextmanager().GetText(TextIds.free_id.ToString());
 			}
 			else
 			{

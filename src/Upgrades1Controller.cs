@@ -86,6 +86,7 @@ public class Upgrades1Controller : GenericMenuInterfaceController
 		MenuCarTransformManager.currentTransform = currentCar;
 		Singleton<MenuController>.Instance.menuCarTransformManager.StartTransform(MenuCarTransformManager.currentTransform, false);
 	    ActivateCover();
+		Singleton<MenuController>.Instance.navigationBar.GetComponent<NavigationBarScript>().UpdateInterface();
 
 		// EnableClick unsubscribes itself when the animation finishes. Clicking again before then
 		// adds a second subscription.

@@ -532,6 +532,8 @@ public class Upgrades2Controller : GenericMenuInterfaceController
 		MenuCarTransformManager.currentTransform = currentCar;
 		Singleton<MenuController>.Instance.menuCarTransformManager.StartTransform(MenuCarTransformManager.currentTransform, false);
 		ActivateCover();
+		Singleton<MenuController>.Instance.navigationBar.GetComponent<NavigationBarScript>().UpdateInterface();
+		TransformController.onCarAnimationReverseComplete += ReturnUpgradesPanel;
 		TransformController.onCarAnimationComplete += EnableClick;
 	}
 

@@ -52,6 +52,7 @@ public class UpgradesConfirmation : MonoBehaviour {
 		{
 			buyButton_BG.name = "BuyButton_BG";
 			textmanager.GetTextToMatchCollider(TextIds.buy_id.ToString(), buyButtonText);
+			buyButton_BG.collider.enabled = true;
 		}
 			
 		priceNumberText = temp.GetComponent<TextMesh>();

@@ -6,6 +6,11 @@ public static class SceneStandIns
 {
 	public static void Register ()
 	{
+		MenuScenes.Register ();
+		ShopScenes.Register ();
+		UpgradesScenes.Register ();
+		InGameScenes.Register ();
+		LevelSelectScenes.Register ();
 	}
 
 	// a child object (or a root when parent is null)
