@@ -84,7 +84,7 @@ public static class Program
 			foreach (TextMesh text in UnityEngine.Object.FindObjectsOfType<TextMesh> ())
 				output.WriteLine (text.name + ": " + text.text);
 			GameObject truck = GameObject.Find ("Truck");
-			if (truck != null)
+			if (truck != null && UnityEngine.Object.FindObjectOfType<LevelController> () != null)
 				output.WriteLine ("Truck: " + truck.transform.position);
 			break;
 		default:
