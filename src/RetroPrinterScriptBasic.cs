@@ -32,8 +32,13 @@ public class RetroPrinterScriptBasic : MonoBehaviour
 			foreach (char character in lines[i])
 			{
 				textMesh.text += character;
-				yield return new WaitForSeconds(delay);
+				yield return StartCoroutine(WaitForNextCharacter());
 			}
 		}
+	}
+
+	protected virtual IEnumerator WaitForNextCharacter()
+	{
+		yield return new WaitForSeconds(delay);
 	}
 }
