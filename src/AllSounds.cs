@@ -9,11 +9,9 @@ public class AllSounds : MonoBehaviour
 
 	public AudioClip GetClip (SoundNames soundName)
 	{
-		if (clips != null) {
-			for (int i = 0; i < clips.Length; i++) {
-				if (clips [i] != null && clips [i].name == soundName.ToString ())
-					return clips [i];
-			}
+		for (int i = 0; i < clips.Length; i++) {
+			if (clips [i].name == soundName.ToString ())
+				return clips [i];
 		}
 		return null;
 	}

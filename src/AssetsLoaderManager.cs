@@ -36,9 +36,7 @@ public class AssetsLoaderManager : MonoBehaviour, ILoader
 	{
 		GameObject popup = Instantiate (Resources.Load (popupsFolder + popupName)) as GameObject;
 		popup.name = popupName;
-		GenericPopup genericPopup = popup.GetComponent<GenericPopup> ();
-		if (genericPopup != null)
-			genericPopup.parent = parent;
+		popup.GetComponent<GenericPopup> ().parent = parent;
 	}
 
 	public void TriggerInterfaceWasLoadedEvent (string currentInterface)

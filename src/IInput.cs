@@ -6,10 +6,8 @@ public interface IInput
 	event Action<GameObject> onButtonDown;
 	event Action<GameObject> onButtonUp;
 	event Action<GameObject> onButtonPressed;
-	event Action<GameObject> onButtonHover;
 	event Action<Vector2> onScreenTouch;
 	event Action<Vector2> onScreenTouchEnded;
-	event Action<Vector2, GameObject> onScreenMoved;
 
 	void SetCamera (Camera inputCamera);
 

@@ -12,10 +12,8 @@ public class InputManager : MonoBehaviour, IInput
 	public event Action<GameObject> onButtonDown;
 	public event Action<GameObject> onButtonUp;
 	public event Action<GameObject> onButtonPressed;
-	public event Action<GameObject> onButtonHover;
 	public event Action<Vector2> onScreenTouch;
 	public event Action<Vector2> onScreenTouchEnded;
-	public event Action<Vector2, GameObject> onScreenMoved;
 
 	private Camera inputCamera;
 	private int raisedFrame = -1;
@@ -56,11 +54,8 @@ public class InputManager : MonoBehaviour, IInput
 			TriggerScreenTouchEvent (position);
 		if (up)
 			TriggerScreenTouchEndedEvent (position);
-		if (button == null)
-			return;
-		if (up)
+		if (button != null && up)
 			TriggerButtonUpEvent (button);
-		TriggerButtonHoverEvent (button);
 	}
 
 	private bool FirstThisFrame (string eventName, object item)
@@ -90,10 +85,9 @@ public class InputManager : MonoBehaviour, IInput
 			onButtonPressed (button);
 	}
 
+	// Nothing listens to hovers or moves; SelectLevelView still reports them.
 	public void TriggerButtonHoverEvent (GameObject button)
 	{
-		if (onButtonHover != null && FirstThisFrame ("hover", button))
-			onButtonHover (button);
 	}
 
 	public void TriggerScreenTouchEvent (Vector2 position)
@@ -110,7 +104,5 @@ public class InputManager : MonoBehaviour, IInput
 
 	public void TriggerScreenMovedEvent (Vector2 position, GameObject button)
 	{
-		if (onScreenMoved != null && FirstThisFrame ("moved", button))
-			onScreenMoved (position, button);
 	}
 }

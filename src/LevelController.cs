@@ -118,8 +118,7 @@ public class LevelController : Singleton<LevelController>
 		float started = Time.realtimeSinceStartup;
 		while (Time.realtimeSinceStartup - started < counterTime)
 		{
-			if (counterText != null)
-				counterText.text = Mathf.CeilToInt(counterTime - (Time.realtimeSinceStartup - started)).ToString();
+			counterText.text = Mathf.CeilToInt(counterTime - (Time.realtimeSinceStartup - started)).ToString();
 			yield return null;
 		}
 		Destroy(timeCounter);

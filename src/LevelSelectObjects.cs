@@ -33,10 +33,6 @@ public class LevelSelectObjects : MonoBehaviour
 
 	private void SetText(GameObject textObject, string text)
 	{
-		TextMesh textMesh = textObject.GetComponent<TextMesh>();
-		if (textMesh)
-		{
-			textMesh.text = text;
-		}
+		textObject.GetComponent<TextMesh>().text = text;
 	}
 }

@@ -23,10 +23,7 @@ public class LogoManager : MonoBehaviour, ILogo
 
 	public void DestroyLogo ()
 	{
-		GameObject logo = Singleton<GameManager>.Instance.logo;
-		GameObject logoInstance = logo != null ? GameObject.Find (logo.name + "(Clone)") : null;
-		if (logoInstance != null)
-			Destroy (logoInstance);
+		Destroy (GameObject.Find (Singleton<GameManager>.Instance.logo.name + "(Clone)"));
 		Destroy (this);
 	}
 }

@@ -84,7 +84,7 @@ public class SoundManager : MonoBehaviour, ISound
 
 	private AudioClip GetClip (SoundNames soundName)
 	{
-		return allSounds != null ? allSounds.GetClip (soundName) : null;
+		return allSounds.GetClip (soundName);
 	}
 
 	// The holder goes with its scene; the next scene's GUI camera (or this object) takes over.

@@ -19,10 +19,6 @@ public class TextManager : IMultilanguage
 	public void ReadXML (string resourceName)
 	{
 		TextAsset asset = Resources.Load (resourceName) as TextAsset;
-		if (asset == null) {
-			Debug.LogError ("Text resource " + resourceName + " not found");
-			return;
-		}
 		XmlDocument document = new XmlDocument ();
 		document.LoadXml (asset.text);
 		string[] languages = System.Enum.GetNames (typeof(SuportedLanguages));

@@ -74,7 +74,7 @@ public class Upgrades2View : GenericMenuInterfaceView
 			upgrades2Controller.ChangeTruck(-1);
 		}
 
-		if (button.name.StartsWith(colorButton) && button.transform.parent != null && !skinsShown)
+		if (button.name.StartsWith(colorButton) && !skinsShown)
 		{
 			Singleton<GameManager>.Instance.GetSoundManager().AddFxSound(SoundNames.Buttons_Small);
 			upgrades2Controller.UpgradeTruck(button.name, button.transform.parent.name);

@@ -7,7 +7,6 @@ using System;
 public class AdmobAd
 {
 	private static AdmobAd instance;
-	public bool adsDisabled;
 
 	public static AdmobAd Instance ()
 	{
@@ -16,17 +15,15 @@ public class AdmobAd
 		return instance;
 	}
 
+	// Nothing to switch off: no ad is ever shown here.
 	public void DisableAd ()
 	{
-		adsDisabled = true;
 	}
 }
 
 public class AdvertisementManager : MonoBehaviour, IAds
 {
 	public event Action onFullScreenAdClosed;
-	// The interstitial loaded for the next show.
-	public string loadedInterstitial;
 
 	public void ShowFullScreenAd (string id, float time)
 	{
@@ -40,8 +37,8 @@ public class AdvertisementManager : MonoBehaviour, IAds
 			onFullScreenAdClosed ();
 	}
 
+	// Nothing to preload without an ad network.
 	public void LoadInterstitialAd (string id)
 	{
-		loadedInterstitial = id;
 	}
 }

@@ -92,11 +92,10 @@ public static class LevelSelectScenes
 		return go;
 	}
 
+	// the TextMesh brings its MeshRenderer
 	static GameObject Text (GameObject parent, string name)
 	{
-		GameObject go = SceneStandIns.Text (parent, name).gameObject;
-		go.AddComponent<MeshRenderer> ();
-		return go;
+		return SceneStandIns.Text (parent, name).gameObject;
 	}
 
 	static void BuildStoryPopup (GameObject root)

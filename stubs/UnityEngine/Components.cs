@@ -28,7 +28,6 @@ namespace UnityEngine
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
-		public Color color = Color.white;
 	}
 
 
@@ -84,7 +83,6 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		public bool orthographic = true;
 		public float orthographicSize = 5f;
 		public float nearClipPlane = 0.3f;
 		public float aspect { get { return (float)Screen.width / Screen.height; } }
@@ -117,7 +115,6 @@ namespace UnityEngine
 			get { return playing && (loop || clip == null || Time.unscaledTime - startedAt < clip.length); }
 		}
 		public void Play() { playing = true; startedAt = Time.unscaledTime; }
-		public void Stop() { playing = false; }
 	}
 
 	public class TextAsset : Object
@@ -125,6 +122,5 @@ namespace UnityEngine
 		readonly string content;
 		public TextAsset(string text) { content = text; }
 		public string text { get { return content; } }
-		public override string ToString() { return content; }
 	}
 }

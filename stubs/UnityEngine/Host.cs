@@ -87,41 +87,15 @@ namespace UnityEngine
 			return g;
 		}
 
-		internal static Object Instantiate(Object original, Vector3? position, Quaternion rotation)
+		// Copies a prefab: its builder makes a fresh copy (scene objects are never copied by the scripts).
+		internal static Object Instantiate(Object original)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
-			GameObject src = original as GameObject ?? (original is Component ? ((Component)original).gameObject : null);
-			if (src == null) { Debug.LogError("Instantiate: only GameObjects and components can be copied"); return null; }
+			GameObject src = original as GameObject;
+			if (src == null || src.prefabPath == null) { Debug.LogError("Instantiate: only prefabs can be copied here"); return null; }
 			GameObject copy = null;
-			Build(() =>
-			{
-				if (src.prefabPath != null) { copy = new GameObject(src.name + "(Clone)"); prefabs[src.prefabPath](copy); }
-				else { copy = CloneTree(src, null); copy.name = src.name + "(Clone)"; }
-				if (position.HasValue) { copy.transform.position = position.Value; copy.transform.rotation = rotation; }
-			});
-			return original is Component ? (Object)copy.GetComponent(original.GetType()) : copy;
-		}
-
-		// Best-effort copy of a live object: same children, component types and field values.
-		static GameObject CloneTree(GameObject src, Transform parent)
-		{
-			GameObject g = new GameObject(src.name) { tag = src.tag, layer = src.layer };
-			g.SetActive(src.activeSelf);
-			if (parent != null) g.transform.SetParent(parent, false);
-			g.transform.localPosition = src.transform.localPosition;
-			g.transform.localEulerAngles = src.transform.localEulerAngles;
-			g.transform.localScale = src.transform.localScale;
-			foreach (Component c in src.components.ToArray())
-			{
-				if (c is Transform || c.dead) continue;
-				Component n = g.GetComponent(c.GetType());
-				if (n == null || n.GetType() != c.GetType()) n = g.AddComponent(c.GetType());
-				for (Type t = c.GetType(); t != typeof(Component) && t != typeof(Behaviour) && t != typeof(MonoBehaviour); t = t.BaseType)
-					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						f.SetValue(n, f.GetValue(c));
-			}
-			foreach (Transform child in src.transform.children.ToArray()) CloneTree(child.gameObject, g.transform);
-			return g;
+			Build(() => { copy = new GameObject(src.name + "(Clone)"); prefabs[src.prefabPath](copy); });
+			return copy;
 		}
 
 		public static void Frames(int n) { for (int i = 0; i < n; i++) Frame(); }
@@ -168,7 +142,7 @@ namespace UnityEngine
 			bool want = live && b.enabled;
 			if (want && !b.onEnabled) { b.onEnabled = true; Call(b, "OnEnable"); }
 			else if (!want && b.onEnabled) { b.onEnabled = false; Call(b, "OnDisable"); }
-			if (!live) StopCoroutines(b, c => true);
+			if (!live) StopCoroutines(b);
 		}
 		internal static void RefreshTree(GameObject g)
 		{
@@ -209,7 +183,7 @@ namespace UnityEngine
 			try { r = m.Invoke(b, a); }
 			catch (TargetInvocationException e) { Debug.LogError(e.InnerException); }
 			catch (Exception e) { Debug.LogError(e); }
-			if (startIfCoroutine && r is IEnumerator) StartCoroutine(b, (IEnumerator)r, null);
+			if (startIfCoroutine && r is IEnumerator) StartCoroutine(b, (IEnumerator)r);
 			return r;
 		}
 		static void Call(MonoBehaviour b, string name) { CallMethod(b, name, new object[0], true); }
@@ -241,7 +215,7 @@ namespace UnityEngine
 			Send(mover, "OnTriggerEnter", oc);
 		}
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string method)
+		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine == null) return null;
 			if (owner.go == null || !owner.go.activeInHierarchy)
@@ -249,15 +223,15 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			Coroutine c = new Coroutine { owner = owner, routine = routine, method = method };
+			Coroutine c = new Coroutine { owner = owner, routine = routine };
 			coroutines.Add(c);
 			Step(c);
 			return c;
 		}
-		internal static void StopCoroutines(MonoBehaviour owner, Predicate<Coroutine> match)
+		internal static void StopCoroutines(MonoBehaviour owner)
 		{
 			foreach (Coroutine c in coroutines.ToArray())
-				if (c.owner == (object)owner && match(c)) { c.done = true; coroutines.Remove(c); }
+				if (c.owner == (object)owner) { c.done = true; coroutines.Remove(c); }
 		}
 		static void Step(Coroutine c)
 		{
@@ -270,7 +244,7 @@ namespace UnityEngine
 			c.waitFor = null; c.readyFrame = frameCount + 1; c.readyTime = float.NegativeInfinity;
 			if (y is WaitForSeconds) c.readyTime = Time.time + ((WaitForSeconds)y).seconds;
 			else if (y is Coroutine) c.waitFor = (Coroutine)y;
-			else if (y is IEnumerator) c.waitFor = StartCoroutine(c.owner, (IEnumerator)y, null);
+			else if (y is IEnumerator) c.waitFor = StartCoroutine(c.owner, (IEnumerator)y);
 		}
 		// A finished coroutine resumes the ones waiting on it in the same frame.
 		static void Finish(Coroutine c)

@@ -23,15 +23,11 @@ namespace UnityEngine
 		Mouse0 = 323, Mouse1, Mouse2, Mouse3, Mouse4, Mouse5, Mouse6
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended, Canceled }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
-		public Vector2 deltaPosition;
-		public float deltaTime;
-		public int tapCount;
 		public TouchPhase phase;
 	}
 
@@ -64,18 +60,10 @@ namespace UnityEngine
 		public static bool GetMouseButtonDown(int button) { return down.Contains(KeyCode.Mouse0 + button); }
 		public static bool GetMouseButtonUp(int button) { return up.Contains(KeyCode.Mouse0 + button); }
 
-		// The default input manager's buttons.
+		// The default input manager's buttons (the scripts use only Fire1).
 		static KeyCode[] Button(string name)
 		{
-			switch (name)
-			{
-				case "Fire1": return new[] { KeyCode.Mouse0, KeyCode.LeftControl };
-				case "Fire2": return new[] { KeyCode.Mouse1, KeyCode.LeftAlt };
-				case "Fire3": return new[] { KeyCode.Mouse2, KeyCode.LeftShift };
-				case "Jump": return new[] { KeyCode.Space };
-				case "Submit": return new[] { KeyCode.Return, KeyCode.KeypadEnter };
-				case "Cancel": return new[] { KeyCode.Escape };
-			}
+			if (name == "Fire1") return new[] { KeyCode.Mouse0, KeyCode.LeftControl };
 			throw new ArgumentException("Input Button " + name + " is not setup.");
 		}
 		public static bool GetButton(string name) { return Array.Exists(Button(name), held.Contains); }
@@ -96,17 +84,11 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider { get; internal set; }
-		public Vector3 point { get; internal set; }
-		public float distance { get; internal set; }
-		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
 	public struct LayerMask
 	{
 		static readonly List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
-		public int value;
-		public static implicit operator int(LayerMask m) { return m.value; }
-		public static implicit operator LayerMask(int v) { return new LayerMask { value = v }; }
 		// Built-in layers as in Unity; a new user layer name gets the next free number from 8.
 		public static int NameToLayer(string name)
 		{
@@ -120,10 +102,6 @@ namespace UnityEngine
 	// The only thing a ray can hit is the object the host points at (Host.pointed).
 	public static class Physics
 	{
-		public const int DefaultRaycastLayers = ~4;
-		public const int IgnoreRaycastLayer = 4;
-		public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, float.PositiveInfinity, DefaultRaycastLayers); }
-		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Raycast(ray, out hit, distance, DefaultRaycastLayers); }
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask)
 		{
 			hit = new RaycastHit();
@@ -131,8 +109,6 @@ namespace UnityEngine
 			Collider c = g != null && g.activeInHierarchy ? g.GetComponent<Collider>() : null;
 			if (c == null || !c.enabled || (layerMask & (1 << g.layer)) == 0) return false;
 			hit.collider = c;
-			hit.point = g.transform.position;
-			hit.distance = Vector3.Distance(ray.origin, hit.point);
 			return true;
 		}
 	}

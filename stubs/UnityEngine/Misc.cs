@@ -17,19 +17,17 @@ namespace UnityEngine
 		static double scaledTotal, unscaledTotal;   // summed in double so n steps land on n * step
 		public static float deltaTime { get; internal set; }
 		public static float time { get { return (float)scaledTotal; } }
-		public static float unscaledDeltaTime { get; internal set; }
 		public static float unscaledTime { get { return (float)unscaledTotal; } }
 		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		public static int frameCount { get { return Host.frameCount; } }
 
 		internal static void Advance()
 		{
-			unscaledDeltaTime = Host.frameStep;
 			unscaledTotal += Host.frameStep;
 			deltaTime = Host.frameStep * scale;
 			scaledTotal += (double)Host.frameStep * scale;
 		}
-		internal static void Reset() { scale = 1f; deltaTime = unscaledDeltaTime = 0f; scaledTotal = unscaledTotal = 0; }
+		internal static void Reset() { scale = 1f; deltaTime = 0f; scaledTotal = unscaledTotal = 0; }
 	}
 
 	public static class Debug
@@ -71,7 +69,6 @@ namespace UnityEngine
 		static int level = 3;
 		public static string[] names { get { return new[] { "Fastest", "Fast", "Simple", "Good", "Beautiful", "Fantastic" }; } }
 		public static int GetQualityLevel() { return level; }
-		public static void SetQualityLevel(int index) { SetQualityLevel(index, true); }
 		public static void SetQualityLevel(int index, bool applyExpensiveChanges) { level = Mathf.Clamp(index, 0, names.Length - 1); }
 	}
 
@@ -102,7 +99,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour owner;
 		internal System.Collections.IEnumerator routine;
-		internal string method;
 		internal bool done;
 		internal Coroutine waitFor;
 		internal int readyFrame;
@@ -126,7 +122,7 @@ namespace UnityEngine
 					string[] f = line.Split('\t');
 					if (f.Length != 3) continue;
 					string k = Unescape(f[0]), v = Unescape(f[2]);
-					keys[k] = f[1] == "i" ? (object)int.Parse(v) : f[1] == "f" ? (object)float.Parse(v, System.Globalization.CultureInfo.InvariantCulture) : v;
+					keys[k] = f[1] == "i" ? (object)int.Parse(v) : v;
 				}
 			return keys;
 		}
@@ -136,9 +132,8 @@ namespace UnityEngine
 			StringBuilder sb = new StringBuilder();
 			foreach (KeyValuePair<string, object> kv in Keys())
 			{
-				string type = kv.Value is int ? "i" : kv.Value is float ? "f" : "s";
-				string v = kv.Value is float ? ((float)kv.Value).ToString("R", System.Globalization.CultureInfo.InvariantCulture) : kv.Value.ToString();
-				sb.Append(Escape(kv.Key)).Append('\t').Append(type).Append('\t').Append(Escape(v)).Append('\n');
+				string type = kv.Value is int ? "i" : "s";
+				sb.Append(Escape(kv.Key)).Append('\t').Append(type).Append('\t').Append(Escape(kv.Value.ToString())).Append('\n');
 			}
 			string dir = Path.GetDirectoryName(Path.GetFullPath(loadedFrom));
 			Directory.CreateDirectory(dir);
@@ -160,32 +155,21 @@ namespace UnityEngine
 		static T Get<T>(string key, T defaultValue) { object v; return Keys().TryGetValue(key, out v) && v is T ? (T)v : defaultValue; }
 
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value ?? ""); }
-		public static int GetInt(string key) { return Get(key, 0); }
 		public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
-		public static float GetFloat(string key) { return Get(key, 0f); }
-		public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
 		public static string GetString(string key) { return Get(key, ""); }
 		public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
 		public static bool HasKey(string key) { return Keys().ContainsKey(key); }
-		public static void DeleteKey(string key) { if (Keys().Remove(key)) Save(); }
 		public static void DeleteAll() { Keys().Clear(); Save(); }
 	}
 
 	// A registered prefab (Host.RegisterPrefab) or a TextAsset from Host.resourcesPath/<path>.<ext>.
 	public static class Resources
 	{
-		public static Object Load(string path) { return Load(path, typeof(Object)); }
-		public static T Load<T>(string path) where T : Object { return (T)Load(path, typeof(T)); }
-		public static Object Load(string path, Type type)
+		public static Object Load(string path)
 		{
-			if (type.IsAssignableFrom(typeof(GameObject)))
-			{
-				GameObject prefab = Host.LoadPrefab(path);
-				if (prefab != null) return prefab;
-			}
-			if (!type.IsAssignableFrom(typeof(TextAsset))) return null;
+			GameObject prefab = Host.LoadPrefab(path);
+			if (prefab != null) return prefab;
 			string full = Path.Combine(Host.resourcesPath, path);
 			string dir = Path.GetDirectoryName(full);
 			if (!Directory.Exists(dir)) return null;
