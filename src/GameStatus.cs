@@ -154,7 +154,7 @@ public class GameStatus
         savedProperties.currentSkin = skin;
 
         // Only the chosen skin has its price cleared to 0, which marks it as owned. Unlike
-        // SetCarUpgrade, nothing is saved here.
+        // SetCarUpgrade, nothing is saved here; the skin purchase saves.
         for (int i = 0; i < savedProperties.carSkins.Length; i++)
         {
             if (i == skin)

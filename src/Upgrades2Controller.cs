@@ -319,6 +319,7 @@ public class Upgrades2Controller : GenericMenuInterfaceController
 
 	void SkinBuyDone()     //plateste si activeaza noul skin
 	{
+		gameStatus.SaveGameStatus();
 		EnableClick(0);
 		skinesPrefabManager.InitializeSkinsPrefab(currentSkin, Singleton<GameManager>.Instance.GetGameStatus().GetAvailableSkins());
 		Singleton<MenuController>.Instance.upgradesMenu.GetComponent<Animator>().SetTrigger("StartAnimation");
@@ -556,6 +557,7 @@ public class Upgrades2Controller : GenericMenuInterfaceController
 
 	public void ShowUpgradeTutorial()
 	{
+		Upgrades2View.showUpgradesTutorial = false;
 		correspondingView.DisableGenericInterfaceView();
 		// Changes vehicle now and shows the tutorial popup three seconds later.
 		Invoke("LoadFreeUpdatePopup",3);
@@ -564,6 +566,7 @@ public class Upgrades2Controller : GenericMenuInterfaceController
 
 	public void ShowSkinTutorial()
 	{
+		Upgrades2View.showSkinsTutorial = false;
 		correspondingView.DisableGenericInterfaceView();
 		Invoke("LoadFreeSkinPopup",3);
 	}
@@ -579,12 +582,10 @@ public class Upgrades2Controller : GenericMenuInterfaceController
 	}
 	
 	/// <summary>
-	/// Clears both tutorial flags so the popups are not shown again.
+	/// Hands the screen back; each tutorial cleared its own flag when it was shown.
 	/// </summary>
 	public void ReturnFromTutorial()
 	{
-		Upgrades2View.showUpgradesTutorial = false;
-		Upgrades2View.showSkinsTutorial = false;
 		correspondingView.EnableGenericInterfaceView();
 	}
 	#endregion

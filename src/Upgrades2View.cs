@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class Upgrades2View : GenericMenuInterfaceView
 {
-	// Shown once per session; Upgrades2Controller.ReturnFromTutorial clears both.
+	// Each is shown once per session; showing it clears its flag.
 	public static bool showUpgradesTutorial = true;
 	public static bool showSkinsTutorial = true;
 
@@ -112,7 +112,7 @@ public class Upgrades2View : GenericMenuInterfaceView
 			Singleton<GameManager>.Instance.GetSoundManager().AddFxSound(SoundNames.Buttons_Small);
 			skinsShown = true;
 			upgrades2Controller.ShowSkins();
-			if (showSkinsTutorial && !tutorialStarted)
+			if (showSkinsTutorial)
 			{
 				tutorialStarted = true;
 				upgrades2Controller.ShowSkinTutorial();

@@ -14,11 +14,12 @@ public class UpgradesTests
 		Assert.NotNull (GameObject.Find ("Upgrades1(Clone)"));
 	}
 
-	// on to the upgrades, with or without the first visit's tutorials
+	// on to the upgrades, with the new game's first visit tutorials or without them
 	static void OpenUpgrades2 (bool tutorials, string prefs = null)
 	{
 		OpenUpgrades1 (prefs);
-		Upgrades2View.showUpgradesTutorial = Upgrades2View.showSkinsTutorial = tutorials;
+		if (!tutorials)
+			Upgrades2View.showUpgradesTutorial = Upgrades2View.showSkinsTutorial = false;
 		Play.Run ("click NextButton_Upgrades1", "frames 120");
 		Assert.NotNull (GameObject.Find ("Upgrades2(Clone)"));
 	}
@@ -99,7 +100,8 @@ public class UpgradesTests
 	[Fact]
 	public void SkinsPreviewApplyOwnedOnesAndSellTheOthers ()
 	{
-		OpenUpgrades2 (false);
+		string prefs = Path.Combine (Path.GetTempPath (), Path.GetRandomFileName ());
+		OpenUpgrades2 (false, prefs);
 		Play.Status.savedProperties.coinsGlobal = 160;
 		Play.Run ("click SkinsButton_Upgrades2", "frames 70");
 		Assert.Equal ("150", Play.Text ("Skin_2/SkinPriceText"));
@@ -126,6 +128,12 @@ public class UpgradesTests
 		Play.Run ("click NextButton_Upgrades2", "frames 120");
 		Assert.Null (GameObject.Find ("Upgrades2(Clone)"));
 		Assert.NotNull (GameObject.Find ("LevelSelect(Clone)"));
+
+		// the bought skin and the coins paid are kept after a restart
+		Play.Start (prefs);
+		Play.Run ("frames 900");
+		Assert.Equal (10, Play.Status.GetTotalCoins ());
+		Assert.Equal (0, Play.Status.GetAvailableSkins () [2]);
 	}
 
 	[Fact]
@@ -156,14 +164,17 @@ public class UpgradesTests
 		AssertVehicle (0);
 		Assert.Equal ("250", Play.Text ("Upgrade_1/Color_1"));
 
-		// the skins tutorial shows when the skins are opened on a visit without the other one
-		Play.Run ("click BackButton_Menu", "frames 120");
-		Upgrades2View.showSkinsTutorial = true;
-		Play.Run ("click NextButton_Upgrades1", "frames 120", "click SkinsButton_Upgrades2", "frames 300");
+		// the skins' first opening shows their tutorial, after the other one
+		Play.Run ("click SkinsButton_Upgrades2", "frames 300");
 		Assert.Equal (Text ("skinsTutorial_id"), Play.Text ("StoryText"));
 		Play.Run ("click CloseButton_StoryPopup", "frames 2", "click Skin_2", "frames 70");
 		Assert.Null (GameObject.Find ("FreeSkin_Popup"));
 		Assert.NotNull (GameObject.Find ("Upgrades2_Preview(Clone)"));
+		// neither shows again in this run
+		Play.Run ("click CancelButton_Upgrades2", "frames 70", "click BackButton_Menu", "frames 120");
+		Play.Run ("click NextButton_Upgrades1", "frames 300", "click SkinsButton_Upgrades2", "frames 300");
+		Assert.Null (GameObject.Find ("FreeUpgrade_Popup"));
+		Assert.Null (GameObject.Find ("FreeSkin_Popup"));
 	}
 
 	[Fact]
