@@ -143,8 +143,7 @@ public class InGameInterfaceView : GenericInterfaceView
                     timeText.text = timeManager.GetFormatedTime(-1);
                 }
       
-            // The display shows saved coins plus this run's pickups; totalCoins is read once at
-            // start, so later spending is not reflected.
+            // The display shows saved coins plus this run's pickups.
             coinsText.text = (totalCoins + LevelController.coinsLocal).ToString();
             XPText.text = LevelController.xpLocal.ToString() ;
           
@@ -160,6 +159,10 @@ public class InGameInterfaceView : GenericInterfaceView
     {
 
         DebugMessages.Write("EnableGenericInterfaceView" + gameObject.name);
+        // Read again after a Continue has spent coins; after the final story the run's coins are
+        // already in the total.
+        if (!Singleton<GameManager>.Instance.GetGameStatus().gameDone)
+            totalCoins = Singleton<GameManager>.Instance.GetGameStatus().GetTotalCoins();
         // Subscribing only when the view is not already enabled keeps handlers from being added
         // twice.
         if (!viewIsEnabled)

@@ -176,7 +176,8 @@ public class LevelController : Singleton<LevelController>
 			assetsLoader.LoadPopup(PopupNames.LevelCompleted_Popup.ToString(), inGameInterfaceGo);
 	}
 
-	// After the final story: the game completed popup; otherwise the current level's scene.
+	// After the final story: the game completed popup; otherwise the menu's level select, as the
+	// pause menu's Menu does, which opens on the next playable level.
 	public void LoadNextGameScene()
 	{
 		if (gameStatus.gameDone)
@@ -186,12 +187,9 @@ public class LevelController : Singleton<LevelController>
 			assetsLoader.LoadPopup(PopupNames.GameCompleted_Popup.ToString(), inGameInterfaceGo);
 			return;
 		}
-		CurrentLevelProperties level = gameStatus.GetCurretnLevelProperties();
-		// A world's last level done while the pack's other world is open: the next playable level.
-		if (level.currentLevel >= gameStatus.GetWorld(level.currentPack, level.currentWorld).levels.Count)
-			level = gameStatus.DetermineLastPlayableLevel();
-		GameStatus.currentLevel = "Pack" + level.currentPack + "_World" + level.currentWorld + "_Level" + level.currentLevel;
-		assetsLoader.LoadNewScene(GameStatus.currentLevel, true, LoadingDirection.Default);
+		Time.timeScale = 1;
+		Singleton<GameManager>.Instance.SetInterfaceToLoad(MenuInterfaces.LevelSelect);
+		assetsLoader.LoadNewScene(SceneNames.Garage_Small.ToString(), true, LoadingDirection.Default);
 	}
 
 	// Life at 0: the car stops, the interface goes and the game over view comes.

@@ -160,6 +160,7 @@ public class InGameTests
 
 		Play.Run ("click ContinuetButton_InGameLevelCompletedPopup", "frames 30");
 		Assert.Equal (coins - 30, Play.Status.GetTotalCoins ());
+		Assert.Equal ((coins - 30).ToString (), Play.Text ("CoinsText"));
 		Assert.Null (GameObject.Find (PopupNames.LevelFailedContinue_Popup.ToString ()));
 		Assert.Equal ("00:29", Play.Text ("TimeText"));
 
@@ -174,10 +175,14 @@ public class InGameTests
 		Assert.Equal ("SHOP", Play.Text ("ContinueText"));
 		Play.Run ("click RestartButton_InGameLevelCompletedPopup", "frames 5");
 		Assert.Equal ("00:59", Play.Text ("TimeText"));
+		// Menu leaves the level for level select
+		Play.Run ("frames 3700", "click MenuButton_InGameLevelCompletedPopup", "frames 120");
+		Assert.Equal (SceneNames.Garage_Small.ToString (), Host.loadedScene);
+		Assert.NotNull (GameObject.Find ("LevelSelect(Clone)"));
 	}
 
 	[Fact]
-	public void FinishSavesTheRunUnlocksAndLoadsTheNextLevel ()
+	public void FinishSavesTheRunUnlocksAndMenuShowsTheNextLevel ()
 	{
 		Level ();
 		int coins = Play.Status.GetTotalCoins ();
@@ -194,28 +199,12 @@ public class InGameTests
 		Play.Run ("click RestartButton_InGameLevelCompletedPopup", "frames 5");
 		Assert.Equal ("Pack0_World0_Level0", Host.loadedScene);
 		Assert.Null (GameObject.Find ("Coin1"));	// taken at the last finish
-		Play.Run ("hit Finish", "frames 5", "click MenuButton_InGameLevelCompletedPopup", "frames 5");
-		Assert.Equal ("Pack0_World0_Level1", Host.loadedScene);
-		Assert.Equal ("Pack1_World1_Level2", Play.Text ("LevelNameText"));
-
-		// level select shows level 2 open
-		Play.Run ("click CloseButton_StoryPopup", "frames 2", "click MenuButton_InGameInterface", "frames 1", "click MenuButton_InGameMenuPopup",
-			"frames 300", "click Level_2", "frames 100");
+		// Menu: level select, on the worlds, with level 2 open
+		Play.Run ("hit Finish", "frames 5", "click MenuButton_InGameLevelCompletedPopup", "frames 300");
+		Assert.Equal (SceneNames.Garage_Small.ToString (), Host.loadedScene);
+		Assert.Equal ("Green Valley / World 1", Play.Text ("TruckNameText"));
+		Play.Run ("click Level_2", "frames 100");
 		Assert.Equal ("Green Valley / World 1 / Level 2", Play.Text ("TruckNameText"));
-	}
-
-	// world 1 done while world 2 is still open: the next level is world 2's first
-	[Fact]
-	public void NextAfterAWorldsLastLevelOpensTheNextPlayableLevel ()
-	{
-		Level ();
-		Play.Status.savedProperties.Packs [0].worlds [0].done = true;
-		Play.Status.savedProperties.Packs [0].worlds [1].locked = false;
-		Play.Status.savedProperties.Packs [0].worlds [2].locked = false;
-		Play.Status.savedProperties.Packs [0].worlds [2].levels [0].levelLocked = false;
-		Open (0, 1, 4);
-		Play.Run ("hit Finish", "frames 5", "click MenuButton_InGameLevelCompletedPopup", "frames 5");
-		Assert.Equal ("Pack0_World2_Level0", Host.loadedScene);
 	}
 
 	[Fact]
@@ -227,9 +216,12 @@ public class InGameTests
 			foreach (World world in pack.worlds)
 				world.done = true;
 		Play.Status.savedProperties.Packs [4].worlds [2].done = false;
-		Play.Run ("hit Finish", "frames 5");
+		int coins = Play.Status.GetTotalCoins ();
+		Play.Run ("hit Coin1", "hit Finish", "frames 5");
 		Assert.NotNull (GameObject.Find (PopupNames.StoryTellingLevel_Popup.ToString ()));
 		Play.Run ("click CloseButton_StoryPopup", "frames 5");
+		// the run's coins, now saved, are not counted twice
+		Assert.Equal ((coins + 1).ToString (), Play.Text ("CoinsText"));
 		Assert.NotNull (GameObject.Find (PopupNames.GameCompleted_Popup.ToString ()));
 		Play.Run ("click RestartButton_InGameGameCompletedPopup", "frames 5");
 		Assert.Equal ("Pack4_World2_Level4", Host.loadedScene);
