@@ -10,6 +10,13 @@ public class LevelSelectObjects : MonoBehaviour
 	public LevelSelectPack[] levelSelectPacks;
 	public LevelSelectWorld[] levelSelectWorld;
 
+	// Coming back from a level (showPack off) the platform enters on the worlds.
+	void Start()
+	{
+		if (!Singleton<GameManager>.Instance.GetGameStatus().showPack)
+			GetComponent<Animator>().Play("Platform_CylinderNo2");
+	}
+
 	public void SetNames()
 	{
 		IMultilanguage textManager = Singleton<GameManager>.Instance.GetTextmanager();

@@ -52,6 +52,8 @@ public class MenuController : Singleton<MenuController>, IMenuController
 			newInterface.GetComponent<GenericMenuInterfaceView>().EnableGenericInterfaceView();
 		else
 			controller.EnableViewInterface(gameObject);
+		// The interface is loaded within this scene, so it is reported here as a scene load would be.
+		Singleton<GameManager>.Instance.GetAssetLoader().TriggerInterfaceWasLoadedEvent(menu.ToString());
 	}
 
 	public void StartAnimation(AnimTriggers trigger)

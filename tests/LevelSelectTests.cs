@@ -65,7 +65,10 @@ public class LevelSelectTests
 		Assert.Equal (72f, cylinder.localEulerAngles.y, 1);
 		Assert.False (GameObject.Find ("Pack_2").GetComponent<Collider> ().enabled);
 		Assert.Equal (0.5f, GameObject.Find ("Pack_2").transform.FindChild ("PackNumberText").renderer.material.color.a);
-		Play.Run ("click PreviousWorldButton_LevelSelect", "frames 30");
+		// the view's own pointer code, told the interface was loaded, reads Fire1 (left ctrl too)
+		Play.Run ("key LeftControl", "frames 30");
+		Assert.Equal (Singleton<GameManager>.Instance.GetTextmanager ().GetText ("pack3Name_id"), Path);
+		Play.Run ("click PreviousWorldButton_LevelSelect", "frames 30", "click PreviousWorldButton_LevelSelect", "frames 30");
 		Assert.Equal ("Green Valley", Path);
 		// a drag to the left turns to the next pack
 		Host.pointed = GameObject.Find ("RoundProjection");

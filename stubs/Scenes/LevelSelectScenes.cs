@@ -20,14 +20,13 @@ public static class LevelSelectScenes
 		SelectLevelController controller = root.AddComponent<SelectLevelController> ();
 		SceneStandIns.Child (root, "Camera").AddComponent<Camera> ();
 
-		// The platform's controller enters on the packs, or on the worlds when the game comes back
-		// from a level (showPack off); each turn-in lasts a second.
+		// The platform's controller enters on the packs; each turn-in lasts a second.
 		GameObject platform = SceneStandIns.Child (root, "RoundPlatform");
 		Animator animator = SceneStandIns.Animator (platform,
 			AnimTriggers.StartReverseCylinder2.ToString (), "Platform_CylinderNo2",
 			AnimTriggers.StartSelectedLevel.ToString (), "Platform_CylinderNo2_PopUp",
 			AnimTriggers.Play.ToString (), "Platform_Play");
-		animator.state = Singleton<GameManager>.Instance.GetGameStatus ().showPack ? "Platform_Cylinder1" : "Platform_CylinderNo2";
+		animator.state = "Platform_Cylinder1";
 		LevelSelectObjects objects = platform.AddComponent<LevelSelectObjects> ();
 
 		GameObject cylinder1 = SceneStandIns.Child (platform, "Cylinder1ToRotate");
