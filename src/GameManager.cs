@@ -365,15 +365,13 @@ public class GameManager : Singleton<GameManager>
 		DebugMessages.Write ("Start game manager");
 
 		//load first save game; if we use cloud save load cloud save else load local save
-		//create the instance state at startup if we don't use cloud save
+		//create the instance state at startup from the local save while the cloud has not answered
 		if (useCloudSave)
 			LoadCloudData ();
-		else
+		if (gameStatus == null)
 			LoadLocalData ();
 
 
-		// gameStatus is only created by LoadLocalData. On the cloud path nothing here creates it,
-		// so this line needs a GameStatus that was set before.
 		useAds = gameStatus.savedProperties.showAds;
 		
 		if (useAds){
@@ -401,7 +399,11 @@ public class GameManager : Singleton<GameManager>
 		// ShowDeveloperLogo must run last, because its completion event starts the ad and scene
 		// chain in Update.
 		InstantiateGamePlugins ();
-		ShowDeveloperLogo ();
+		if (useLogo)
+			ShowDeveloperLogo ();
+		else
+			//without a logo the ad and scene chain starts at once
+			logoClosed = true;
 	}
 	
 	public void SetInterfaceToLoad (MenuInterfaces _interfaceToLoad)
@@ -416,6 +418,7 @@ public class GameManager : Singleton<GameManager>
 
 	private void AdClosed ()
 	{
+		advertisementManager.onFullScreenAdClosed -= AdClosed;
 		adClosed = true;
 		// videoClosed is set here, so closing the ad goes straight to scene selection in Update.
 		// No intro video is played on this path.
@@ -513,8 +516,8 @@ public class GameManager : Singleton<GameManager>
 	
 	private void ShowDeveloperLogo ()
 	{
-		// The logo prefab is created before the logo manager starts. This needs showLogo to have
-		// set a logo manager, or the next line throws.
+		// The logo prefab is created before the logo manager starts; only called when showLogo has
+		// set a logo manager.
 		Instantiate (logo);
 		logoManager.onLogoAnimationComplete += LogoAnimationIsComplete;
 		logoManager.ShowLogo ();

@@ -182,8 +182,9 @@ public class InGameInterfaceView : GenericInterfaceView
     {
 
         DebugMessages.Write("EnableGenericInterfaceView" + gameObject.name);
-        // Unsubscribes life and car-change handlers; the pickup handler stays on the car.
+        // Unsubscribes the life, pickup and car-change handlers that EnableGenericInterfaceView adds.
         GenericCar.onLifeChanged -= UpdateLife;
+        playerController.onObjectColected -= UpdateColectables;
         LevelController.onCarScriptChanged -= CarScriptChanged;
         base.DisableGenericInterfaceView();
     }

@@ -9,9 +9,7 @@ public class InGameLevelCompletedPopUp : GenericPopup
     public override void Start()
     {
         base.Start();
-        // The time manager's formatted time is shown under the experience label, not the
-        // experience total.
-        GameObject.Find("ExperienceValueText").GetComponent<TextMesh>().text = Singleton<LevelController>.Instance.GetTimeManager().GetFormatedTime(-1).ToString();
+        GameObject.Find("ExperienceValueText").GetComponent<TextMesh>().text = LevelController.xpLocal.ToString();
         GameObject.Find("CoinsValueText").GetComponent<TextMesh>().text = LevelController.coinsLocal.ToString();
 
         GameObject.Find("TotalCoinsValueText").GetComponent<TextMesh>().text = Singleton<GameManager>.Instance.GetGameStatus().GetTotalCoins().ToString();

@@ -138,12 +138,13 @@ public class PlayerInputView : MonoBehaviour
             playerInputViewIsActive = false;
             this.inputManager.onButtonPressed -= this.PerformButtonPressedActions;
             this.inputManager.onButtonUp -= this.PerformButtonUpActions;
-            TransformController.onCarAnimationComplete -= this.CarAnimation;
-            TransformController.onCarAnimationReverseComplete -= this.ChangeButton;
             GenericCar.onNextTransform -= this.ActivateButtonSignal;
 
         }
-        // Runs even when the interface was already inactive, so click actions are always removed.
+        // Runs even when the interface was already inactive, so the animation handlers the
+        // coroutine added and the click actions are always removed.
+        TransformController.onCarAnimationComplete -= this.CarAnimation;
+        TransformController.onCarAnimationReverseComplete -= this.ChangeButton;
         RemoveClickActions();
     }
 
@@ -448,22 +449,22 @@ public class PlayerInputView : MonoBehaviour
                 playerInputController.TriggerScreenControllPressedEvent(Keys.fire);
             }
 
-            // Transform keyboard numbers / Debug Menu
-            if (Input.GetKeyDown(KeyCode.Alpha1) && currentTransformTaste != 1)
+            // Transform keyboard numbers / Debug Menu; like a touch, only while no transform plays
+            if (Input.GetKeyDown(KeyCode.Alpha1) && currentTransformTaste != 1 && clickActionsActive)
             {
                 // Index is currentTransformTaste - 2, so tastes 2 to 4 map to buttons 0 to 2; any
                 // other value outside 2..4 would go out of range.
                 PerformButtonClickActions(this.buttons[currentTransformTaste - 2]);
             }
-            if (Input.GetKeyDown(KeyCode.Alpha2) && currentTransformTaste != 2)
+            if (Input.GetKeyDown(KeyCode.Alpha2) && currentTransformTaste != 2 && clickActionsActive)
             {
                 PerformButtonClickActions(this.buttons[0]);
             }
-            if (Input.GetKeyDown(KeyCode.Alpha3) && currentTransformTaste != 3)
+            if (Input.GetKeyDown(KeyCode.Alpha3) && currentTransformTaste != 3 && clickActionsActive)
             {
                 PerformButtonClickActions(this.buttons[1]);
             }
-            if (Input.GetKeyDown(KeyCode.Alpha4) && currentTransformTaste != 4)
+            if (Input.GetKeyDown(KeyCode.Alpha4) && currentTransformTaste != 4 && clickActionsActive)
             {
                 PerformButtonClickActions(this.buttons[2]);
             }

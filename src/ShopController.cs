@@ -428,9 +428,10 @@ public class ShopController : GenericMenuInterfaceController
 		if (gameStatus.savedProperties.fbShareAvailable)
 		{
 			GA.API.Design.NewEvent("FbShare:Started");
-			// The handlers are added for one request at a time and removed on success or error.
-			// Tapping again before either happens adds them a second time, so one success would
-			// pay twice.
+			// The handlers are added for one request at a time and removed on success or error;
+			// a second tap before either happens replaces them, so one success pays once.
+			FbEvents.onShareSuccess -= ShareSuccess;
+			FbEvents.onErrorMessage -= ErrorOnFacebookCall;
 			FbEvents.onShareSuccess += ShareSuccess;
 			FbEvents.onErrorMessage += ErrorOnFacebookCall;
 			FbFunctionsRef.CallFBFeed();
@@ -444,6 +445,9 @@ public class ShopController : GenericMenuInterfaceController
 	void ShareSuccess()
 	{
 		GA.API.Design.NewEvent("FbShare:Success");
+		// Share becomes unavailable, saved with the reward, until the replay timer check in
+		// InitializeShop finds the wait is over and turns it back on.
+		gameStatus.savedProperties.fbShareAvailable = false;
 		GameManager.Instance.GetGameStatus().ReceiveCoins(100);
 		GameManager.Instance.GetGameStatus().SaveGameStatus();
 		Singleton<MenuController>.Instance.navigationBar.GetComponent<NavigationBarScript>().UpdateInterface();
@@ -452,9 +456,6 @@ public class ShopController : GenericMenuInterfaceController
 		GeneralFunctions.StopLoadingIndicator();
 		fbShareText.color = unavailableColor;
 		fbShareReward.color = unavailableColor;
-		// Share becomes unavailable until the replay timer check in InitializeShop finds the wait
-		// is over and turns it back on.
-		gameStatus.savedProperties.fbShareAvailable = false;
 		
 		ShowMessage( "100 " + GameManager.Instance.GetTextmanager().GetText(TextIds.coinsReward_id.ToString()));
 	}
@@ -478,16 +479,16 @@ public class ShopController : GenericMenuInterfaceController
 	void IsPageLiked(bool isLiked)
 	{
 		GA.API.Design.NewEvent("FbLike:Success");
-		// The reward is paid whatever the isLiked value is, and the like becomes unavailable after
-		// that.
+		// The reward is paid whatever the isLiked value is, and the like becomes unavailable, saved
+		// with it.
 		FbEvents.onPageIsLiked -= IsPageLiked;
 				
+		gameStatus.savedProperties.fbLikeAvailable = false;
 		GameManager.Instance.GetGameStatus().ReceiveCoins(100);
 		GameManager.Instance.GetGameStatus().SaveGameStatus();
 
 		Singleton<MenuController>.Instance.navigationBar.GetComponent<NavigationBarScript>().UpdateInterface();
 		
-		gameStatus.savedProperties.fbLikeAvailable = false;
 		fbLikeText.color = unavailableColor;
 		fbLikeReward.color = unavailableColor;
 

@@ -24,6 +24,8 @@ public class StoryTellingPopup : GenericPopup
     public override void Start()
     {
         base.Start();
+        // Closed before the voice-over cuts the music, the music keeps its own volume.
+        soundVolume = Singleton<GameManager>.Instance.GetSoundManager().GetMusicVolume();
         StartCoroutine(InitalizeText());
 
 
@@ -143,7 +145,7 @@ public class StoryTellingPopup : GenericPopup
 
     public override void ClosePopup()
     {
-        // If ClosePopup runs before the coroutine sets soundVolume, music is set to zero.
+        // The music goes back to soundVolume, its own volume until the coroutine has cut it.
         Singleton<GameManager>.Instance.GetSoundManager().SetMusicVolume(soundVolume);
 
         base.ClosePopup();

@@ -257,7 +257,7 @@ public class Upgrades2Controller : GenericMenuInterfaceController
 		currentSkin=skinClicked;
 		int[] tempSkins = Singleton<GameManager>.Instance.GetGameStatus().GetAvailableSkins();
 		skinesPrefabManager.ChangeCurrentSkin(currentSkin);
-		Singleton<MenuController>.Instance.truckUpgradesCheck.SetCarUpgrades(false,MenuCarTransformManager.currentTransform,oldUpgrade,oldColor, currentSkin);
+		Singleton<MenuController>.Instance.truckUpgradesCheck.SetCarUpgrades(false,MenuCarTransformManager.currentTransform,-1,-1, currentSkin);
 
 		// Choosing an owned skin while a panel is open closes the panel through CancelUpgrade.
 		if(tempSkins[currentSkin] ==0)
@@ -331,7 +331,8 @@ public class Upgrades2Controller : GenericMenuInterfaceController
 		EnableClick(0);
 		Singleton<MenuController>.Instance.upgradesMenu.GetComponent<Animator>().SetTrigger("StartAnimation");
 		skinesPrefabManager.ChangeCurrentSkin(oldSkin);
-		Singleton<MenuController>.Instance.truckUpgradesCheck.SetCarUpgrades(false,MenuCarTransformManager.currentTransform,oldUpgrade,oldColor,oldSkin);
+		// -1 keeps the vehicle's own upgrade and colour: the vehicle may have changed since SetSkin.
+		Singleton<MenuController>.Instance.truckUpgradesCheck.SetCarUpgrades(false,MenuCarTransformManager.currentTransform,-1,-1,oldSkin);
 		Destroy(buyConfirmation);
 	}
 	#endregion
@@ -429,7 +430,7 @@ public class Upgrades2Controller : GenericMenuInterfaceController
 			if(skinsPrefab) //daca sunt in upgradaruri de skin-uri
 			{
 				skinesPrefabManager.ChangeCurrentSkin(oldSkin);
-				Singleton<MenuController>.Instance.truckUpgradesCheck.SetCarUpgrades(false,MenuCarTransformManager.currentTransform,oldUpgrade,oldColor,oldSkin);
+				Singleton<MenuController>.Instance.truckUpgradesCheck.SetCarUpgrades(false,MenuCarTransformManager.currentTransform,-1,-1,oldSkin);
 				menuController.LoadMenu(MenuInterfaces.Shop, this.gameObject, 1);
 			}
 			else

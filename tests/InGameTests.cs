@@ -110,6 +110,11 @@ public class InGameTests
 		Assert.Null (GameObject.Find ("TruckButton"));
 		Play.Run ("click GunButton", "frames 2");
 		Assert.Null (GameObject.Find (PopupNames.Tutorial_Popup.ToString ()));
+		// a number key waits for the transform to end, as a touch does
+		Play.Run ("key Alpha3", "frames 70");
+		Assert.Equal ((int)CarTransforms.Gun, Object.FindObjectOfType<TransformController> ().currentTransform);
+		Assert.Null (GameObject.Find ("GunButton"));
+		Assert.NotNull (GameObject.Find ("DrillButton"));
 	}
 
 	[Fact]

@@ -6,7 +6,7 @@ public class LevelSelectTests
 {
 	// A fresh game goes title -> Play -> Next -> Next (the free upgrade popup closed) to level
 	// select; before Next the save may be changed.
-	static void ToLevelSelect (System.Action<SavedProperties> change = null)
+	static void ToLevelSelect (System.Action<SavedProperties> change = null, int frames = 200)
 	{
 		Play.Start ();
 		for (int i = 0; i < 3000 && GameObject.Find ("PlayButton_TitleScreen") == null; i++)
@@ -16,7 +16,7 @@ public class LevelSelectTests
 			Play.Run ("click CloseButton_StoryPopup", "frames 60");
 		if (change != null)
 			change (Play.Status.savedProperties);
-		Play.Run ("click NextButton_Upgrades2", "frames 200");
+		Play.Run ("click NextButton_Upgrades2", "frames " + frames);
 	}
 
 	static string Path { get { return Play.Text ("TruckNameText"); } }
@@ -113,6 +113,17 @@ public class LevelSelectTests
 		Play.Run ("click NextButton_Upgrades1", "frames 200", "click NextButton_Upgrades2", "frames 300");
 		Assert.Equal ("Green Valley", Path);
 		Assert.Null (GameObject.Find (PopupNames.StoryTelling_Popup.ToString ()));
+	}
+
+	[Fact]
+	public void AStoryClosedBeforeItsVoiceOverLeavesTheMusicAsItWas ()
+	{
+		ToLevelSelect (null, 0);
+		for (int i = 0; i < 300 && GameObject.Find ("CloseButton_StoryPopup") == null; i++)
+			Host.Frame ();
+		Play.Run ("frames 5", "click CloseButton_StoryPopup", "frames 100");
+		Assert.Null (GameObject.Find (PopupNames.StoryTelling_Popup.ToString ()));
+		Assert.Equal (1f, Singleton<GameManager>.Instance.GetSoundManager ().GetMusicVolume ());
 	}
 
 	[Fact]

@@ -138,6 +138,15 @@ public class MenuTests
 	}
 
 	[Fact]
+	public void WithoutTheLogoTheStartGoesOnToTheTitle ()
+	{
+		Play.Start ();
+		Singleton<GameManager>.Instance.showLogo = false;
+		Assert.True (ToTitle ());
+		Assert.Equal ("50", Play.Text ("CoinsText"));
+	}
+
+	[Fact]
 	public void CorruptSaveStartsANewGame ()
 	{
 		Play.Start ();

@@ -107,21 +107,25 @@ public class ShopTests
 		Assert.Null (GameObject.Find ("Info_PopUp"));
 		Assert.Equal (coins, Play.Status.GetTotalCoins ());
 
-		// a share that succeeds before the error would come
+		// a share, tapped twice, that succeeds before the error would come; each reward is saved
+		// as taken
 		Host.pointed = GameObject.Find ("FbShare");
 		Host.MouseDown ();
 		Host.Frame ();
+		UnityEngine.Object.FindObjectOfType<ShopController> ().ShareOnFacebook ();
 		RaiseFb ("onShareSuccess");
 		Host.MouseUp ();
 		Play.Run ("frames 2");
 		Assert.Equal (coins + 100, Play.Status.GetTotalCoins ());
 		Assert.Equal (0.5f, GameObject.Find ("FbShareText").GetComponent<TextMesh> ().color.a);
+		Assert.False (Singleton<GameManager>.Instance.GetSaveManager ().Load ().fbShareAvailable);
 		Play.Run ("click CloseBtn_Info_PopUp", "frames 2");
 
 		RaiseFb ("onPageIsLiked", true);
 		Play.Run ("frames 2", "click CloseBtn_Info_PopUp", "frames 2");
 		Assert.Equal (coins + 200, Play.Status.GetTotalCoins ());
 		Assert.Equal (0.5f, GameObject.Find ("FbLikeText").GetComponent<TextMesh> ().color.a);
+		Assert.False (Singleton<GameManager>.Instance.GetSaveManager ().Load ().fbLikeAvailable);
 
 		Play.Run ("click FbShare", "click FbLike", "frames 2");
 		RaiseFb ("onShareSuccess");
