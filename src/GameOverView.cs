@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class GameOverView : GenericInterfaceView {
 
-    public GameOverView()
-    {
-    }
-
     public override void PerformClickActions(GameObject button)
     {
         base.PerformClickActions(button);

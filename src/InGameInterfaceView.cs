@@ -30,9 +30,6 @@ public class InGameInterfaceView : GenericInterfaceView
 
     private float timeTodestroy; 
 
-    public InGameInterfaceView()
-    {
-    }
     public override void Start()
     {
         base.Start();

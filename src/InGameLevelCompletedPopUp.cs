@@ -3,9 +3,6 @@ using UnityEngine;
 public class InGameLevelCompletedPopUp : GenericPopup
 {
 
-    public InGameLevelCompletedPopUp()
-    {
-    }
     public override void Start()
     {
         base.Start();

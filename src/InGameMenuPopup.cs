@@ -3,9 +3,6 @@ using UnityEngine;
 public class InGameMenuPopup : GenericPopup
 {
 
-    public InGameMenuPopup()
-    {
-    }
     public override void PerformClickActions(GameObject button)
     {
         base.PerformClickActions(button);

@@ -4,9 +4,6 @@ public class InfoPopUp : GenericPopup
 {
     private TextMesh showMessage;
 
-    public InfoPopUp()
-    {
-    }
     public override void PerformClickActions(GameObject button)
     {
         base.PerformClickActions(button);

@@ -14,9 +14,6 @@ public class OutOfTimePopup : GenericPopup
     private Color unavailableColor;
 
 
-    public OutOfTimePopup()
-    {
-    }
     public override void Start()
     {
         base.Start();

@@ -6,9 +6,6 @@ public class RatePopup : GenericPopup {
 
     private List<string> textList;
 
-    public RatePopup()
-    {
-    }
     public override void Start()
     {
         base.Start();

@@ -15,9 +15,6 @@ public class RewardPopUp : MonoBehaviour
     /// last entry.
     /// </summary>
     private int[] bonusForReplay = {50,100,150,200,250,300};
-    public RewardPopUp()
-    {
-    }
     public void Start()
     {
         // The popup removes itself after ten seconds whether or not anyone dismisses it.

@@ -9,11 +9,6 @@ public class ShopPopup : GenericPopup
     GameStatus gameStatus;
 
 
-    public ShopPopup()
-    {
-
-    }
-
     public override void Start()
     {
         base.Start();

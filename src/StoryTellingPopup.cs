@@ -16,11 +16,6 @@ public class StoryTellingPopup : GenericPopup
 
     private float soundVolume;
 
-    public StoryTellingPopup()
-    {
-
-    }
-
     public override void Start()
     {
         base.Start();

@@ -8,11 +8,6 @@ public class StoryTellingPopupLevel : GenericPopup
 
     private List<string> textList;
 
-    public StoryTellingPopupLevel()
-    {
-
-    }
-
     public override void Start()
     {
         base.Start();

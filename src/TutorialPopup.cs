@@ -8,9 +8,6 @@ public class TutorialPopup : GenericPopup
     private List<string> textList;
 
 
-    public TutorialPopup()
-    {
-    }
     public override void Start()
     {
         base.Start();
