@@ -48,7 +48,7 @@ public class GenericCar : MonoBehaviour, ICar
 	// The number key of the form now shown (1 = Truck ... 4 = Helicopter) does nothing.
 	private void FormChanged(int currentTransform, int oldTransform)
 	{
-		PlayerInputView.currentTransformTaste = currentTransform + 1;
+		PlayerInputView.currentTransformKey = currentTransform + 1;
 	}
 
 	public IPlayerInput GetPlayerInput()

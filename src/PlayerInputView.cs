@@ -44,7 +44,7 @@ public class PlayerInputView : MonoBehaviour
     private string[] initialNames = new string[3] {"GunButton", "DrillButton", "HelicopterButton"};
 
     // Variables
-    public static int currentTransformTaste;	// The car number that keyboard will pick to transform
+    public static int currentTransformKey;	// The number key of the form now shown, which the keyboard ignores
     public static Color32 iconColor;			// The Color of a button transform being changed in  the interface into the text color.
     public static Color32 iconColorDefault;		// The origina color of a button in the the interface into the text color.
     private bool showFireTutorial;
@@ -74,7 +74,7 @@ public class PlayerInputView : MonoBehaviour
         inputManager = Singleton<GameManager>.Instance.GetInputManager();
         assetsLoader = Singleton<GameManager>.Instance.GetAssetLoader();
         // Starts at 1, so the "1" key is ignored until this value changes.
-        currentTransformTaste = 1;
+        currentTransformKey = 1;
         PlayerInputView.iconColorDefault = new Color32(0, 250, 232, 255);
 
         while (inputManager == null)
@@ -157,19 +157,19 @@ public class PlayerInputView : MonoBehaviour
         {
             if (this.buttons[i].name.Contains(transformMode.ToString()))
             {
-                if (transformMode.ToString() == "Gun")		// the user chose to transform in a tank
+                if (transformMode == TransformMode.Gun)		// the user chose to transform in a tank
                 {
                     PlayerInputView.iconColor = new Color32(255, 16, 0, 255);
                 }
-                if (transformMode.ToString() == "Drill")	// the user chose to transform in a excavator
+                if (transformMode == TransformMode.Drill)	// the user chose to transform in a excavator
                 {
                     PlayerInputView.iconColor = new Color32(255, 150, 0, 255);
                 }
-                if (transformMode.ToString() == "Helicopter")	// the user chose to transform in a chopter
+                if (transformMode == TransformMode.Helicopter)	// the user chose to transform in a chopter
                 {
                     PlayerInputView.iconColor = new Color32(0, 60, 255, 255);
                 }
-                if (transformMode.ToString() == "Truck")	// the user chose to transform in a truck
+                if (transformMode == TransformMode.Truck)	// the user chose to transform in a truck
                 {
                     PlayerInputView.iconColor = new Color32(73, 255, 0, 255);
                 }
@@ -219,11 +219,11 @@ public class PlayerInputView : MonoBehaviour
             this.currentTransformButton.GetComponent<ScaleTransformButton>().SetDefaultScale(); //we set first the active button that will be the Truck
             // True when the clicked button was not already the truck button; in that case it is
             // renamed to "TruckButton" so it now offers the return to truck.
-            bool actionLeftRight = true;
+            bool renameToTruck = true;
 
             if (this.currentTransformButton.name.Contains(CarTransforms.Truck.ToString()))
             {
-                actionLeftRight = false;
+                renameToTruck = false;
             }
 
             // Names are restored before the rename, so at most one button is called "TruckButton"
@@ -233,10 +233,9 @@ public class PlayerInputView : MonoBehaviour
                 this.buttons[i].name = this.initialNames[i]; // We return to the first config
             }
 
-            if (actionLeftRight)
+            if (renameToTruck)
             {
-                string currentTransformName = "Truck";
-                this.currentTransformButton.name = currentTransformName + "Button";  // We change the button that need to be change, the active button
+                this.currentTransformButton.name = TransformButtons.TruckButton.ToString();  // We change the button that need to be change, the active button
             }
 
             // Matches sprites by substring of the button name, so each sprite name must appear in
@@ -450,21 +449,21 @@ public class PlayerInputView : MonoBehaviour
             }
 
             // Transform keyboard numbers / Debug Menu; like a touch, only while no transform plays
-            if (Input.GetKeyDown(KeyCode.Alpha1) && currentTransformTaste != 1 && clickActionsActive)
+            if (Input.GetKeyDown(KeyCode.Alpha1) && currentTransformKey != 1 && clickActionsActive)
             {
-                // Index is currentTransformTaste - 2, so tastes 2 to 4 map to buttons 0 to 2; any
+                // Index is currentTransformKey - 2, so keys 2 to 4 map to buttons 0 to 2; any
                 // other value outside 2..4 would go out of range.
-                PerformButtonClickActions(this.buttons[currentTransformTaste - 2]);
+                PerformButtonClickActions(this.buttons[currentTransformKey - 2]);
             }
-            if (Input.GetKeyDown(KeyCode.Alpha2) && currentTransformTaste != 2 && clickActionsActive)
+            if (Input.GetKeyDown(KeyCode.Alpha2) && currentTransformKey != 2 && clickActionsActive)
             {
                 PerformButtonClickActions(this.buttons[0]);
             }
-            if (Input.GetKeyDown(KeyCode.Alpha3) && currentTransformTaste != 3 && clickActionsActive)
+            if (Input.GetKeyDown(KeyCode.Alpha3) && currentTransformKey != 3 && clickActionsActive)
             {
                 PerformButtonClickActions(this.buttons[1]);
             }
-            if (Input.GetKeyDown(KeyCode.Alpha4) && currentTransformTaste != 4 && clickActionsActive)
+            if (Input.GetKeyDown(KeyCode.Alpha4) && currentTransformKey != 4 && clickActionsActive)
             {
                 PerformButtonClickActions(this.buttons[2]);
             }
