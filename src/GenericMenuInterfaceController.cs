@@ -47,9 +47,9 @@ public class GenericMenuInterfaceController : Singleton<GenericMenuInterfaceCont
 		NavigationBarScript barScript = Singleton<MenuController>.Instance.navigationBar.GetComponent<NavigationBarScript>();
 		// The tag is the TextIds name of the screen's title; a tag that names no text leaves the
 		// title and only refreshes the bar (coins may have changed, e.g. the daily reward).
-		TextIds interfaceName;
-		if (System.Enum.TryParse(this.interfaceName, out interfaceName))
-			barScript.ChangeInterfaceName(interfaceName);
+		TextIds title;
+		if (System.Enum.TryParse(interfaceName, out title))
+			barScript.ChangeInterfaceName(title);
 		else
 			barScript.UpdateInterface();
 	}

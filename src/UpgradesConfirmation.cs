@@ -20,10 +20,10 @@ public class UpgradesConfirmation : MonoBehaviour {
 	IEnumerator Initialize(string price, string name, bool showShop)
 	{
 		// Polls a frame at a time until the panel's price text exists in the scene.
-		GameObject temp = GameObject.Find("PriceNumberText");
-		while (temp == null)
+		GameObject priceNumberObject = GameObject.Find("PriceNumberText");
+		while (priceNumberObject == null)
 		{
-			temp = GameObject.Find("PriceNumberText");
+			priceNumberObject = GameObject.Find("PriceNumberText");
 			yield return null;
 		}
 	    upgradeTitleText= GameObject.Find("UpgradeTitleText").GetComponent<TextMesh>();
@@ -55,7 +55,7 @@ public class UpgradesConfirmation : MonoBehaviour {
 			buyButton_BG.collider.enabled = true;
 		}
 			
-		priceNumberText = temp.GetComponent<TextMesh>();
+		priceNumberText = priceNumberObject.GetComponent<TextMesh>();
 		// "-1" is the free marker; shows the free text and a pointing arrow instead of a number.
 		if(price == "-1")
 		{
