@@ -98,9 +98,8 @@ public class ShopView : GenericMenuInterfaceView
 		{
 			shopController.FbLike();
 		}
-		#endregion START AND UPDATE
-
 
     }
+    #endregion START AND UPDATE
 
 }
