@@ -520,7 +520,7 @@ public class SelectLevelController : GenericMenuInterfaceController {
 	
 	public void RotateSlides(string button)
 	{
-		if(button == "PreviousWorldButton_LevelSelect")
+		if(button == AllButtons.PreviousWorldButton_LevelSelect.ToString())
 		{
 			if(step[0])
 			{
@@ -533,7 +533,7 @@ public class SelectLevelController : GenericMenuInterfaceController {
 				RotateLeft(platform2ToRotate, angleWorld);
 			}
 		}
-		if(button == "NextWorldButton_LevelSelect")
+		if(button == AllButtons.NextWorldButton_LevelSelect.ToString())
 		{
 			if(step[0])
 			{
@@ -658,7 +658,7 @@ public class SelectLevelController : GenericMenuInterfaceController {
 		 if (gameStatus.savedProperties.Packs[currentPack-1].worlds[currentWorld-1].levels[currentLevel-1].remainingCoins == 0 &&
 		gameStatus.savedProperties.Packs[currentPack-1].worlds[currentWorld-1].levels[currentLevel-1].totalCoins == 0)
 		{
-			GameObject.Find("LevelCoinsText").GetComponent<TextMesh>().text = 0.ToString() + (string.Empty );
+			GameObject.Find("LevelCoinsText").GetComponent<TextMesh>().text = "0";
 		}
 		else
 		{

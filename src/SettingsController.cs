@@ -251,9 +251,8 @@ public class SettingsController : GenericMenuInterfaceController
 			currentLanguageIndex = values.Length - 1;
 		}
 		
-		// The enum value is cast through int, so the saved language is stored as the enum's
-		// underlying number and not as its position in the list.
-		TextManager.currentLanguage = (SuportedLanguages)((int)values.GetValue (currentLanguageIndex));
+		// The saved language is the enum's underlying number, not its position in the list.
+		TextManager.currentLanguage = (SuportedLanguages)values.GetValue (currentLanguageIndex);
 		gameStatus.savedProperties.language = (int)TextManager.currentLanguage;
 		
 

@@ -142,14 +142,14 @@ public class Upgrades1Controller : GenericMenuInterfaceController
 		MenuCarTransformManager.currentTransform += direction;
 		// Trucks wrap from 0 to 3, which means four transforms. coverGo needs at least that many
 		// entries for each truck to get a cover.
-		if (MenuCarTransformManager.currentTransform > 3)
+		if (MenuCarTransformManager.currentTransform > (int)CarTransforms.Helicopter)
 		{
 			MenuCarTransformManager.currentTransform = 0;
 		}
 		
 		if (MenuCarTransformManager.currentTransform < 0)
 		{
-			MenuCarTransformManager.currentTransform = 3;
+			MenuCarTransformManager.currentTransform = (int)CarTransforms.Helicopter;
 		}
 		
 		Singleton<MenuController>.Instance.menuCarTransformManager.StartTransform(MenuCarTransformManager.currentTransform, false);

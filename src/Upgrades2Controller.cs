@@ -255,12 +255,12 @@ public class Upgrades2Controller : GenericMenuInterfaceController
 			oldSkin = Singleton<GameManager>.Instance.GetGameStatus().GetCarUpgrade(MenuCarTransformManager.currentTransform).currentSkin;
 		}
 		currentSkin=skinClicked;
-		int[] tempSkins = Singleton<GameManager>.Instance.GetGameStatus().GetAvailableSkins();
+		int[] availableSkins = Singleton<GameManager>.Instance.GetGameStatus().GetAvailableSkins();
 		skinesPrefabManager.ChangeCurrentSkin(currentSkin);
 		Singleton<MenuController>.Instance.truckUpgradesCheck.SetCarUpgrades(false,MenuCarTransformManager.currentTransform,-1,-1, currentSkin);
 
 		// Choosing an owned skin while a panel is open closes the panel through CancelUpgrade.
-		if(tempSkins[currentSkin] ==0)
+		if(availableSkins[currentSkin] ==0)
 		{
 			oldSkin = currentSkin;
 			Singleton<GameManager>.Instance.GetGameStatus().SetCurrentSkin(currentSkin);
@@ -470,7 +470,7 @@ public class Upgrades2Controller : GenericMenuInterfaceController
 			Destroy(skinsPrefab, 1f);
 		}
 		// Resets the menu car to vehicle 0 before going to level select.
-		Singleton<MenuController>.Instance.menuCarTransformManager.StartTransform(0, false);
+		Singleton<MenuController>.Instance.menuCarTransformManager.StartTransform((int)CarTransforms.Truck, false);
 		menuController.LoadMenu(MenuInterfaces.LevelSelect, this.gameObject,1);
 		correspondingView.DisableGenericInterfaceView();
 	}
@@ -487,14 +487,14 @@ public class Upgrades2Controller : GenericMenuInterfaceController
 		if(buyConfirmation && !skinsPrefab) return;
 		correspondingView.DisableGenericInterfaceClicks();
 		MenuCarTransformManager.currentTransform += direction;
-		if (MenuCarTransformManager.currentTransform > 3)
+		if (MenuCarTransformManager.currentTransform > (int)CarTransforms.Helicopter)
 		{
 			MenuCarTransformManager.currentTransform = 0;
 		}
 
 		if (MenuCarTransformManager.currentTransform < 0)
 		{
-			MenuCarTransformManager.currentTransform = 3;
+			MenuCarTransformManager.currentTransform = (int)CarTransforms.Helicopter;
 		}
 
 		Singleton<MenuController>.Instance.menuCarTransformManager.StartTransform(MenuCarTransformManager.currentTransform, false);
