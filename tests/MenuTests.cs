@@ -4,7 +4,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Issues 4, 5, 8: the start, the title screen (daily reward, buttons, exit) and settings.
+// The start, the title screen (daily reward, buttons, exit) and settings.
 public class MenuTests
 {
 	static string NewSave () { return Path.Combine (Path.GetTempPath (), Path.GetRandomFileName ()); }

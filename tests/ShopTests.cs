@@ -4,7 +4,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Issue 7: the shop's pages, coin packs, free coins and exits, and the in-game shop popup.
+// The shop's pages, coin packs, free coins and exits, and the in-game shop popup.
 public class ShopTests
 {
 	// from the start: title -> Play -> Upgrades1 -> Next -> Upgrades2 -> Shop

@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-// Issue 6: the car preview, upgrades, skins and their tutorials; GameStatus' upgrade and skin rules.
+// The car preview, upgrades, skins and their tutorials; GameStatus' upgrade and skin rules.
 public class UpgradesTests
 {
 	// from the start to the car preview, on vehicle 0 (the menu's vehicle is kept between runs)
