@@ -169,13 +169,13 @@ public class GenericCar : MonoBehaviour, ICar
 		List<Vector3> remaining = gameStatus.GetCoinsPosition(level);
 		for (int i = coins.Count - 1; i >= 0; i--)
 		{
-			bool left = false;
+			bool remains = false;
 			foreach (Vector3 position in remaining)
 			{
 				if (Vector3.Distance(position, coins[i].transform.position) < 0.01f)
-					left = true;
+					remains = true;
 			}
-			if (!left)
+			if (!remains)
 			{
 				Destroy(coins[i]);
 				coins.RemoveAt(i);

@@ -32,7 +32,7 @@ public class GenericMenuInterfaceView : GenericInterfaceView
 		}
 	}
 
-	// 3D button hooks; a view subscribes them itself where it needs them.
+	// 3D button hooks a view may override; SelectLevelView forwards them to its controller.
 	public virtual void PerformButtonDownActions3D(Object button)
 	{
 	}

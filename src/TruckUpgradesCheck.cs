@@ -8,15 +8,15 @@ using UnityEngine;
 public class TruckUpgradesCheck : MonoBehaviour
 {
 	public Color[] colors;
-	private int[] upgrades = new int[4];
-	private int[] colours = new int[4];
+	private int[] currentUpgrades = new int[4];
+	private int[] currentColours = new int[4];
 	private int currentSkin;
 
 	void Start()
 	{
 		// The menu car starts with the look saved for each vehicle.
 		GameStatus gameStatus = Singleton<GameManager>.Instance.GetGameStatus();
-		for (int car = 0; car < upgrades.Length; car++)
+		for (int car = 0; car < currentUpgrades.Length; car++)
 		{
 			CarUpgrade carUpgrade = gameStatus.GetCarUpgrade(car);
 			SetCarUpgrades(false, car, carUpgrade.currentUpgrade, carUpgrade.currentColor, carUpgrade.currentSkin);
@@ -33,11 +33,11 @@ public class TruckUpgradesCheck : MonoBehaviour
 	{
 		if (upgrade != -1)
 		{
-			upgrades[car] = upgrade;
+			currentUpgrades[car] = upgrade;
 		}
 		if (colour != -1)
 		{
-			colours[car] = colour;
+			currentColours[car] = colour;
 		}
 		if (skin != -1)
 		{
@@ -48,15 +48,15 @@ public class TruckUpgradesCheck : MonoBehaviour
 		{
 			if (part.name.StartsWith("Upgrade_"))
 			{
-				bool current = part.name == "Upgrade_" + upgrades[car];
+				bool current = part.name == "Upgrade_" + currentUpgrades[car];
 				part.gameObject.SetActive(current);
 				if (current)
 				{
-					part.gameObject.renderer.material.color = colors[colours[car]];
+					part.gameObject.renderer.material.color = colors[currentColours[car]];
 				}
 			}
 		}
-		for (int i = 0; i < upgrades.Length; i++)
+		for (int i = 0; i < currentUpgrades.Length; i++)
 		{
 			foreach (Transform part in transform.FindChild(((CarTransforms)i).ToString()))
 			{
