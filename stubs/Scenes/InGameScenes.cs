@@ -44,14 +44,14 @@ public static class InGameScenes
 		level.continueTime = 30;
 		level.counterTime = 3;
 
-		Trigger ("Coin1", "Coin", 5);
-		Trigger ("Coin2", "Coin", 10);
-		Trigger ("Coin3", "Coin", 15);
-		Trigger ("Artefact1", "Artefact", 20);
-		Trigger ("TimeBonus1", "TimeBonus", 25);
-		Trigger ("NextGun1", "NextGun", 30);
+		Trigger ("Coin1", Colectables.Coin.ToString (), 5);
+		Trigger ("Coin2", Colectables.Coin.ToString (), 10);
+		Trigger ("Coin3", Colectables.Coin.ToString (), 15);
+		Trigger ("Artefact1", Colectables.Artefact.ToString (), 20);
+		Trigger ("TimeBonus1", Colectables.TimeBonus.ToString (), 25);
+		Trigger ("NextGun1", GenericCar.nextTransformTag + TransformMode.Gun, 30);
 		Trigger ("Damage1", GenericCar.damageTag, 35);
-		Trigger ("NextHelicopter1", "NextHelicopter", 40);
+		Trigger ("NextHelicopter1", GenericCar.nextTransformTag + TransformMode.Helicopter, 40);
 		Trigger ("Finish", GenericCar.finishTag, 50);
 	}
 

@@ -61,7 +61,6 @@ namespace UnityEngine
 	public class Animator : Behaviour
 	{
 		readonly Dictionary<string, string> transitions = new Dictionary<string, string>();
-		internal readonly HashSet<string> unusedTriggers = new HashSet<string>();
 		string current = "Idle";
 		internal float stateTime;
 		public float speed = 1f;
@@ -73,8 +72,7 @@ namespace UnityEngine
 		public void SetTrigger(string name)
 		{
 			string to;
-			if (transitions.TryGetValue(name, out to)) { state = to; unusedTriggers.Remove(name); }
-			else unusedTriggers.Add(name);
+			if (transitions.TryGetValue(name, out to)) state = to;
 		}
 		// As in Unity, playing the current state again does not restart it.
 		public void Play(string stateName) { if (stateName != current) state = stateName; }

@@ -17,7 +17,7 @@ namespace UnityEngine
 		public static string loadedScene;
 		public static int frameCount;
 		public static GameObject pointed;
-		public static Vector3 mousePosition = new Vector3(640, 360, 0);
+		public static Vector3 mousePosition = new Vector3(Screen.width / 2, Screen.height / 2, 0);
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -151,9 +151,9 @@ namespace UnityEngine
 		}
 
 		// Lifecycle/message methods by name, any visibility, the most derived declaration.
-		static MethodInfo Find(Type type, string name, int args)
+		static MethodInfo Find(Type type, string name, int argCount)
 		{
-			var key = (type, name, args);
+			var key = (type, name, argCount);
 			MethodInfo m;
 			if (methods.TryGetValue(key, out m)) return m;
 			for (Type t = type; m == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
@@ -163,7 +163,7 @@ namespace UnityEngine
 				{
 					if (mi.Name != name || mi.IsGenericMethodDefinition) continue;
 					int n = mi.GetParameters().Length;
-					if (n == args) { m = mi; break; }
+					if (n == argCount) { m = mi; break; }
 					if (n <= 1) fallback = mi;
 				}
 				if (m == null) m = fallback;
@@ -187,7 +187,7 @@ namespace UnityEngine
 			return r;
 		}
 		static void Call(MonoBehaviour b, string name) { CallMethod(b, name, new object[0], true); }
-		static bool Has(MonoBehaviour b, string name, int args) { return Find(b.GetType(), name, args) != null; }
+		static bool Has(MonoBehaviour b, string name, int argCount) { return Find(b.GetType(), name, argCount) != null; }
 
 		// SendMessage: every behaviour on the object that has the method.
 		internal static bool Send(GameObject g, string name, object value)
