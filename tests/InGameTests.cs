@@ -30,9 +30,9 @@ public class InGameTests
 
 	static float TruckX { get { return GameObject.Find ("Truck").transform.position.x; } }
 
-	static string Sprite (string path)
+	static string SpriteName (string path)
 	{
-		UnityEngine.Sprite sprite = GameObject.Find (path).GetComponent<SpriteRenderer> ().sprite;
+		Sprite sprite = GameObject.Find (path).GetComponent<SpriteRenderer> ().sprite;
 		return sprite == null ? null : sprite.name;
 	}
 
@@ -89,8 +89,8 @@ public class InGameTests
 		Assert.Equal (1, Time.timeScale);
 		Assert.Equal ((int)CarTransforms.Gun, Object.FindObjectOfType<TransformController> ().currentTransform);
 		Assert.Null (GameObject.Find ("GunButton"));
-		Assert.Equal ("Truck", Sprite ("TruckButton/Icon"));
-		Assert.Equal ("Fire", Sprite ("FireButton_InGameInterface/FireIcon"));
+		Assert.Equal ("Truck", SpriteName ("TruckButton/Icon"));
+		Assert.Equal ("Fire", SpriteName ("FireButton_InGameInterface/FireIcon"));
 		Assert.NotNull (GameObject.Find ("ArrowHolder_InGame(Clone)"));
 
 		// the chopper: its tutorial, the chopper icon, no arrows
@@ -98,9 +98,9 @@ public class InGameTests
 		Assert.NotNull (GameObject.Find (PopupNames.TutorialHeli_Popup.ToString ()));
 		Play.Run ("click CloseButton_StoryPopup", "frames 70");
 		Assert.Equal ((int)CarTransforms.Helicopter, Object.FindObjectOfType<TransformController> ().currentTransform);
-		Assert.Equal ("Gun", Sprite ("GunButton/Icon"));
-		Assert.Equal ("Truck", Sprite ("TruckButton/Icon"));
-		Assert.Equal ("Chopper", Sprite ("FireButton_InGameInterface/FireIcon"));
+		Assert.Equal ("Gun", SpriteName ("GunButton/Icon"));
+		Assert.Equal ("Truck", SpriteName ("TruckButton/Icon"));
+		Assert.Equal ("Chopper", SpriteName ("FireButton_InGameInterface/FireIcon"));
 		Assert.Null (GameObject.Find ("BackButton_InGameInterface"));
 
 		// back to the truck by key 1; the gun by its on-screen button shows no tutorial again

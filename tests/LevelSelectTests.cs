@@ -21,7 +21,7 @@ public class LevelSelectTests
 
 	static string Path { get { return Play.Text ("TruckNameText"); } }
 
-	// a press held a few frames, as a finger taps (a pack opens on a tap that did not slide)
+	// a click, then the frames the platform takes to turn (a pack opens on a tap that did not slide)
 	static void Tap (string name)
 	{
 		Play.Run ("click " + name, "frames 100");
@@ -81,8 +81,7 @@ public class LevelSelectTests
 		Assert.Equal ("Rocky Hills", Path);
 		Play.Run ("click PreviousWorldButton_LevelSelect", "frames 30");
 		Tap ("Pack_1");
-		GameObject level1 = GameObject.Find ("Level_1");
-		Assert.True (level1.transform.parent.FindChild ("LevelDone").gameObject.activeSelf);
+		Assert.True (GameObject.Find ("Level_1").transform.parent.FindChild ("LevelDone").gameObject.activeSelf);
 		Assert.True (GameObject.Find ("Level_2").transform.parent.FindChild ("LevelOpen").gameObject.activeSelf);
 		Assert.True (GameObject.Find ("Level_3").transform.parent.FindChild ("LevelLocked").gameObject.activeSelf);
 		Assert.False (GameObject.Find ("Level_3").GetComponent<Collider> ().enabled);

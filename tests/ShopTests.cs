@@ -141,8 +141,7 @@ public class ShopTests
 		string[] screens = { "Upgrades2(Clone)", "Upgrades2(Clone)", "Skins(Clone)", "LevelSelect(Clone)" };
 		for (int i = 0; i < buttons.Length; i++) {
 			if (i > 0) {
-				MenuController menu = Singleton<MenuController>.Instance;
-				menu.LoadMenu (MenuInterfaces.Shop, UnityEngine.Object.FindObjectOfType<GenericMenuInterfaceController> ().gameObject, 0f);
+				Singleton<MenuController>.Instance.LoadMenu (MenuInterfaces.Shop, UnityEngine.Object.FindObjectOfType<GenericMenuInterfaceController> ().gameObject, 0f);
 				Play.Run ("frames 120");
 			}
 			Play.Run ("click " + buttons [i], "frames 150");

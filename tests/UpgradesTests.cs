@@ -5,10 +5,9 @@ using Xunit;
 // The car preview, upgrades, skins and their tutorials; GameStatus' upgrade and skin rules.
 public class UpgradesTests
 {
-	// from the start to the car preview, on vehicle 0 (the menu's vehicle is kept between runs)
+	// from the start to the car preview, on vehicle 0
 	static void OpenUpgrades1 (string prefs = null)
 	{
-		MenuCarTransformManager.currentTransform = 0;
 		Play.Start (prefs);
 		Play.Run ("frames 900", "click PlayButton_TitleScreen", "frames 120");
 		Assert.NotNull (GameObject.Find ("Upgrades1(Clone)"));
